@@ -1,0 +1,7 @@
+namespace LZ6.Helper
+{
+	/// <summary>
+	/// Raised when an entered character fails validation against the allowed or forbidden set.
+	/// </summary>
+	public delegate void CharValidationFailedEventHandler(object sender, CharValidationFailedEventArgs e);
+}

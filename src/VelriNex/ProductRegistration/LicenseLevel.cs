@@ -1,0 +1,7 @@
+namespace VelriNex.ProductRegistration
+{
+	public enum LicenseLevel
+	{
+		View, Basic, All
+	}
+}

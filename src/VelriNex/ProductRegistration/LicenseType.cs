@@ -1,0 +1,8 @@
+namespace VelriNex.ProductRegistration
+{
+	public enum LicenseType
+	{
+        permanent,
+		temporarily
+	}
+}
