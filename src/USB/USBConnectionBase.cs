@@ -663,7 +663,7 @@ namespace USB
                 for (i = 0; i < 64; i++)
                 {
                     uint val;
-                    uint result = _ReadEeprom(DeviceNr, (byte)CommandCodes.CM_ReadEE, i, out val);
+                    uint result = _ReadEeprom(DeviceNr, (byte)Commands.CM_ReadEE, i, out val);
                     data.setUintValue(i, val);
 
                     if (result != 0)
@@ -675,7 +675,7 @@ namespace USB
 
                 // i is 64 after a full read. After an early break it is the failing index, so the
                 // checksum is read from that address instead.
-                _ReadEeprom(DeviceNr, (byte)CommandCodes.CM_ReadEE, i, out data.checksum);
+                _ReadEeprom(DeviceNr, (byte)Commands.CM_ReadEE, i, out data.checksum);
             }
             catch (Exception e)
             {
@@ -719,7 +719,7 @@ namespace USB
                 byte i;
                 for (i = 0; i < 64; i++)
                 {
-                    if (_WriteEeprom(DeviceNr, edata.getUintValue(i), i, (byte)CommandCodes.CM_WriteEE) != 0)
+                    if (_WriteEeprom(DeviceNr, edata.getUintValue(i), i, (byte)Commands.CM_WriteEE) != 0)
                     {
                         releaseLock();
                         MessageBox.Show("Eeprom couldn't be written");
@@ -731,7 +731,7 @@ namespace USB
                 }
                 // The checksum goes to address 64, right after the 64 data words, and is computed
                 // from edata rather than copied from it.
-                _WriteEeprom(DeviceNr, edata.CalculatedChecksumAsUint(), i, (byte)CommandCodes.CM_WriteEE);
+                _WriteEeprom(DeviceNr, edata.CalculatedChecksumAsUint(), i, (byte)Commands.CM_WriteEE);
             }
             catch (Exception e)
             {
@@ -1235,7 +1235,7 @@ namespace USB
             // grows by 4 per word and never takes a segment's own physical address.
             foreach (var segment in seglist)
             {
-                ot = segment.GetContents();
+                ot = segment.GetFileContents();
                 for (int i = 0; i < segment.FileSize; i++)
                 {
                     // Builds each 32-bit flash word little-endian. Every byte goes into the top

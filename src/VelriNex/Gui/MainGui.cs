@@ -881,7 +881,7 @@ namespace VelriNex.Gui
 		/// </summary>
 		private void findCultures(ToolStripMenuItem tsm)
 		{
-			string path = Assembly.GetAssembly(typeof(MainGui)).Location.Substring(0, Assembly.GetAssembly(typeof(MainGui)).Location.LastIndexOf("\\"));
+			string path = Assembly.GetAssembly(typeof(MainGui)).Location.Substring(0, Assembly.GetAssembly(typeof(MainGui)).Location.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 			DirectoryInfo di = new DirectoryInfo(path);
 			DirectoryInfo[] dirs = di.GetDirectories("*-*");
 			foreach (DirectoryInfo dir in dirs)
@@ -2757,6 +2757,26 @@ namespace VelriNex.Gui
 			}
 		}
 
+		/// <summary>
+		/// The image for a PDF page, through a PNG stream at 72 dpi, so that one pixel is one point
+		/// and the source rectangles below stay in pixels.
+		/// </summary>
+		private static XImage pdfImage(Image image)
+		{
+			Bitmap b = new Bitmap(image);
+			b.SetResolution(72, 72);
+			MemoryStream ms = new MemoryStream();
+			b.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+			b.Dispose();
+			ms.Position = 0;
+			return XImage.FromStream(ms);
+		}
+
+		private static XRect pdfRect(Rectangle r)
+		{
+			return new XRect(r.X, r.Y, r.Width, r.Height);
+		}
+
 		private void printDocument2_PrintPage(object sender, PrintPageEventArgs e, int pages)
 		{
 			// The PDF page is 650x918 points times printqual, not the 6.5 x 9.18 in used for
@@ -2779,7 +2799,7 @@ namespace VelriNex.Gui
 
 					Bitmap tl = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg.DrawImage(tl, new Rectangle(df, d, (int)(xg.PageSize.Width) - df - d, (int)(xg.PageSize.Height) - d * 2), new Rectangle(0, 0, tl.Width, tl.Height), 0);
+					xg.DrawImage(pdfImage(tl), pdfRect(new Rectangle(df, d, (int)(xg.PageSize.Width) - df - d, (int)(xg.PageSize.Height) - d * 2)), pdfRect(new Rectangle(0, 0, tl.Width, tl.Height)), 0);
 
 					xg.Dispose();
 					tl.Dispose();
@@ -2798,7 +2818,7 @@ namespace VelriNex.Gui
 					Bitmap tl0 = GetOneBmp(sender, e);
 					UpdatePDFStatus();
 					Image img00 = RotateImage(tl0, 90);
-					xg1.DrawImage(img00, new Rectangle(df, d, (int)(xg1.PageSize.Width) - df - d, (int)fa1), new Rectangle(0, 0, img00.Width, img00.Height), 0);
+					xg1.DrawImage(pdfImage(img00), pdfRect(new Rectangle(df, d, (int)(xg1.PageSize.Width) - df - d, (int)fa1)), pdfRect(new Rectangle(0, 0, img00.Width, img00.Height)), 0);
 					tl0.Dispose();
 					img00.Dispose();
 					GC.Collect();
@@ -2807,7 +2827,7 @@ namespace VelriNex.Gui
 					Bitmap tl1 = GetOneBmp(sender, e);
 					Image img01 = RotateImage(tl1, 90);
 					UpdatePDFStatus();
-					xg1.DrawImage(img01, new Rectangle(df, d + (int)(fa1), (int)(xg1.PageSize.Width) - df - d, (int)(fa1)), new Rectangle(0, 0, img01.Width, img01.Height), 0);
+					xg1.DrawImage(pdfImage(img01), pdfRect(new Rectangle(df, d + (int)(fa1), (int)(xg1.PageSize.Width) - df - d, (int)(fa1))), pdfRect(new Rectangle(0, 0, img01.Width, img01.Height)), 0);
 
 					xg1.Dispose();
 					tl1.Dispose();
@@ -2828,26 +2848,26 @@ namespace VelriNex.Gui
 					int lm = (int)((xg11.PageSize.Height - gm - gm) / 2);
 					Bitmap tl2 = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(tl2, new Rectangle(mm, gm, fm, lm), new Rectangle(0, 0, tl2.Width, tl2.Height), 0);
+					xg11.DrawImage(pdfImage(tl2), pdfRect(new Rectangle(mm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, tl2.Width, tl2.Height)), 0);
 					tl2.Dispose();
 					GC.Collect();
 
 
 					Bitmap tl21 = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(tl21, new Rectangle(mm + fm, gm, fm, lm), new Rectangle(0, 0, tl21.Width, tl21.Height), 0);
+					xg11.DrawImage(pdfImage(tl21), pdfRect(new Rectangle(mm + fm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, tl21.Width, tl21.Height)), 0);
 					tl21.Dispose();
 					GC.Collect();
 
 					Bitmap tl22 = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(tl22, new Rectangle(mm, gm + lm, fm, lm), new Rectangle(0, 0, tl22.Width, tl22.Height), 0);
+					xg11.DrawImage(pdfImage(tl22), pdfRect(new Rectangle(mm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, tl22.Width, tl22.Height)), 0);
 					tl22.Dispose();
 					GC.Collect();
 
 					Bitmap tl23 = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(tl23, new Rectangle(mm + fm, gm + lm, fm, lm), new Rectangle(0, 0, tl23.Width, tl23.Height), 0);
+					xg11.DrawImage(pdfImage(tl23), pdfRect(new Rectangle(mm + fm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, tl23.Width, tl23.Height)), 0);
 					tl23.Dispose();
 					GC.Collect();
 					xg11.Dispose();

@@ -7,7 +7,6 @@ using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
 using PdfSharp.Pdf;
 using USB;
-using USB.Hardware;
 
 namespace VelriNex.Helper 
 {
@@ -47,8 +46,8 @@ namespace VelriNex.Helper
             PdfDocument document = new PdfDocument();
             PdfPage page = document.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);
-            XFont font = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont bigFont = new XFont("Arial", 15, XFontStyle.Regular);
+            XFont font = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont bigFont = new XFont("Arial", 15, XFontStyleEx.Regular);
             XTextFormatter tf = new XTextFormatter(gfx);
             XRect rect = new XRect(40, 40, 500, 40);
             gfx.DrawRectangle(XBrushes.White, rect);

@@ -79,6 +79,7 @@ namespace VelriNex.Konfig
   
   internal enum VelriNexElements
   {
+    None = -1,
     SystemBasis = 0, 
     Motorlinie1 = 1, 
     Motorlinie2 = 2, 
@@ -187,6 +188,4 @@ namespace VelriNex.Konfig
 	  Zu
   };
 
-    public delegate void DataSendEventHandler(object sender, DataSendEventArgs args);
-    public delegate void DataRecievedEventHandler(object sender, DataRecievedEventArgs args);
 }

@@ -285,6 +285,10 @@ namespace VelriNex.ProductRegistration
 			}
 		}
 
+		/// <summary>
+		/// Whether the key in the .LIC file passed CheckRegistration.
+		/// </summary>
+		internal bool valid = false;
 		private LicenseType licType = LicenseType.temporarily;
 		private LicenseLevel licLevel = LicenseLevel.All;
 
@@ -623,7 +627,7 @@ namespace VelriNex.ProductRegistration
                     File.Delete(path);
                     return true;
                 }
-				this.CheckRegistration (s);
+				valid = this.CheckRegistration (s);
 				this.getLicType();
 				// Datum der Datei aktualisieren, um Änderungen der Systemzeit erkennen zu können
 				try{

@@ -7,7 +7,7 @@ using System.Drawing;
 using ELFSharp;
 using System.Resources;
 using System.Text.RegularExpressions;
-using LZ6.USB;
+using USB;
 using VelriNex.Gui;
 
 namespace LZ6.Gui.TabPages

@@ -10,7 +10,7 @@ using VelriNex.Gui;
 
 namespace LZ6.Gui.TabPages
 {
-    internal class DriveModulEigenschaften : UserControl, ICulture, IBetriebsPar
+    internal class DriveModulEigenschaften : UserControl, ICulture, IBetriebsParameter
     {
         public DriveModulEigenschaften()
         {

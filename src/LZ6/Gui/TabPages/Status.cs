@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using VelriNex.Gui;
 using VelriNex.Konfig;
-using LZ6.Konfig.Key;
 
 namespace LZ6.Gui.TabPages
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LZ6.Lib;
 
 using System.Globalization;
 using System.Resources;
