@@ -41,6 +41,7 @@ namespace LZ6.Gui.TabPages
             l_PfadFlashdatei.Visible = true;
             txt_FlashDatei.Visible = true;
             btn_FlashSearch.Visible = true;
+            btn_ReadFlash.Visible = allowbootloader;
         }
 
         public void setFlashingEnabled(bool value)
@@ -65,6 +66,7 @@ namespace LZ6.Gui.TabPages
             l_PfadFlashdatei.Visible = true;
             txt_FlashDatei.Visible = true;
             btn_FlashSearch.Visible = true;
+            btn_ReadFlash.Visible = allowbootloader;
             if (comboBox1.Items.Count >0)
             {
                 try
