@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using LZ6.Gui.TabPages;
 using VelriNex.Gui;
@@ -38,12 +37,10 @@ namespace VelriNex.Tests
             string state = Unit.Plug();
             Unit.Write(state, Unit.Flash + 0x3000, Image);
             string dump = Path.Combine(Path.GetDirectoryName(state), "flash.bin");
+            ControlModulFirmwareUpdate.allowbootloader = true;   // started with -f, as Program does
             MainGui mg = ShowFirmwarePage();
-            Control page = mg.Controls.Find("ControlModulFirmwareUpdate", true)[0];
 
-            // btn_ReadFlash is hidden, so its handler is called directly
-            MethodInfo readFlash = typeof(ControlModulFirmwareUpdate).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-            Dialogs.Answer(() => readFlash.Invoke(page, new object[] { null, EventArgs.Empty }), Dialogs.File(dump));
+            Dialogs.Answer(() => Unit.Find<Button>(mg, "btn_ReadFlash").PerformClick(), Dialogs.File(dump));
 
             byte[] d = File.ReadAllBytes(dump);
             Assert.Equal(0x1E000, d.Length);
