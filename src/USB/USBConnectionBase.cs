@@ -649,13 +649,12 @@ namespace USB
             EepromData data = new EepromData();
 
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
-            {
-                internalReconnect(DeviceNr);
-            }
-
             try
             {
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
                 byte i;
 
                 // Reads words 0 to 63. Each value is stored before its result is checked, so the
@@ -900,12 +899,12 @@ namespace USB
         public void rereadMotorData(byte line)
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
-            {
-                internalReconnect(DeviceNr);
-            }
             try
             {
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
                 uint result = _reread_motinfo(line, (byte)m_canid);
             }
             catch (Exception e)

@@ -141,6 +141,25 @@ namespace VelriNex.Tests
             mg.Dispose();
         }
 
+        /// <summary>
+        /// A call that finds the unit gone fails and leaves the connection's lock free for the
+        /// next call once the unit is back.
+        /// </summary>
+        [Fact]
+        public void UnpluggedCallsFailAndLeaveTheConnectionUsable()
+        {
+            string state = Unit.Plug();
+            USBConnectionBase usb = Controller.getInstance().usb;
+            File.Move(state, state + ".away");
+            Assert.ThrowsAny<Exception>(() => usb.rereadMotorData(0));
+            Assert.ThrowsAny<Exception>(() => usb.ReadEeprom());
+            File.Move(state + ".away", state);
+            Thread reread = new Thread(() => usb.rereadMotorData(1));
+            reread.Start();
+            Assert.True(reread.Join(10000));
+            Assert.Equal(1 << 1, Unit.Read(state, Unit.Reread, 1)[0]);
+        }
+
         [Fact]
         public void EepromWrittenReadsBackWithTheComputedChecksum()
         {
