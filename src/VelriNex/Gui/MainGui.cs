@@ -1328,7 +1328,7 @@ namespace VelriNex.Gui
                     this.s_compressOptions = rm.GetString("MainGui.compressOptions", culture);
 					this.s_writeConfig = rm.GetString("MainGui.writeConfig", culture);
 					this.s_writeSucess = rm.GetString("MainGui.writeSucess", culture);
-					this.s_writeFailure = rm.GetString("MainGui.writeSucess", culture);
+					this.s_writeFailure = rm.GetString("MainGui.writeFailure", culture);
 					this.s_disconnect = rm.GetString("MainGui.s_disconnect", culture);
 					this.s_Restart1 = rm.GetString("MainGui.s_Restart1", culture);
 					this.s_Restart2 = rm.GetString("MainGui.s_Restart2", culture);
