@@ -1,37 +1,36 @@
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Reflection;
 
 namespace LZ6.Helper
 {
     /// <summary>
-    /// The counting pass: runs a document through its PrintPage handler onto a bitmap, sends
-    /// nothing to a printer, and counts the pages.
+    /// The counting pass: runs a document's PrintPage handler onto a bitmap, page after page,
+    /// and counts the pages. It does not go through PrintDocument.Print, nor read the page's
+    /// margins: both ask for an installed printer (Mono throws InvalidPrinterException without
+    /// one), and the PDF export counts its pages on a machine without a printer too. The margin
+    /// bounds are the page, as MainGui prints without margins and passes its PDF pages so.
     /// </summary>
-    public class PageCountPrintController : PrintController
+    public static class PageCountPrintController
     {
-        private int pages = 0;
-        private Bitmap page = new Bitmap(1, 1);
-
         public static int GetPageCount(PrintDocument document)
         {
-            PrintController old = document.PrintController;
-            PageCountPrintController counter = new PageCountPrintController();
-            document.PrintController = counter;
-            try
+            MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
+            PageSettings settings = document.DefaultPageSettings;
+            Rectangle bounds = settings.Bounds;
+            int pages = 0;
+            using (Bitmap page = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(page))
             {
-                document.Print();
+                PrintPageEventArgs e;
+                do
+                {
+                    e = new PrintPageEventArgs(g, bounds, bounds, settings);
+                    onPrintPage.Invoke(document, new object[] { e });
+                    pages++;
+                } while (e.HasMorePages && !e.Cancel);
             }
-            finally
-            {
-                document.PrintController = old;
-            }
-            return counter.pages;
-        }
-
-        public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
-        {
-            pages++;
-            return Graphics.FromImage(page);
+            return pages;
         }
     }
 }
