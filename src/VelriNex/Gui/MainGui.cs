@@ -2027,8 +2027,6 @@ namespace VelriNex.Gui
 					this.printDocument1.DefaultPageSettings = new System.Drawing.Printing.PageSettings();
 					this.printDocument1.DefaultPageSettings.Margins = new System.Drawing.Printing.Margins(0, 0, 0, 0);
 					printDocument1.DefaultPageSettings.PaperSize = new PaperSize("a", (int)(printqual * 650), (int)(printqual * 918));
-					printDocument1.DefaultPageSettings.PrinterResolution.X = 600;
-					printDocument1.DefaultPageSettings.PrinterResolution.Y = 600;
 
 					this.printDialog1.Document = printDocument1;
 					controlList.Clear();
@@ -2689,7 +2687,7 @@ namespace VelriNex.Gui
 					gfx.Restore(gs);
 				}
 
-				if (c == null)
+				if (prein == null && controlList.Count == 0)
 				{
 					e.HasMorePages = false;
 					ea.HasMorePages = false;
