@@ -10,13 +10,12 @@ namespace LZ6.Helper
     /// </summary>
     public class FormPrinting
     {
-        private Form form;
+        private static readonly bool mono = System.Type.GetType("Mono.Runtime") != null;
         private Control control;
         private int printedHeight = 0;
 
         public FormPrinting(Form form)
         {
-            this.form = form;
         }
 
         public void InitPrinting(ref PrintDocument document)
@@ -48,7 +47,7 @@ namespace LZ6.Helper
             control.Size = size;
             using (Bitmap bmp = new Bitmap(size.Width, size.Height))
             {
-                control.DrawToBitmap(bmp, new Rectangle(Point.Empty, size));
+                draw(control, bmp, Point.Empty);
                 control.Size = old;
                 Rectangle area = e.MarginBounds;
                 int height = System.Math.Min(size.Height - printedHeight, area.Height);
@@ -61,6 +60,23 @@ namespace LZ6.Helper
                 return true;
             printedHeight = 0;
             return false;
+        }
+
+        /// <summary>
+        /// Mono's DrawToBitmap paints the control alone, .NET's its children too: on Mono the
+        /// visible children are drawn over it, the hindmost first.
+        /// </summary>
+        private static void draw(Control c, Bitmap bmp, Point at)
+        {
+            c.DrawToBitmap(bmp, new Rectangle(at, c.Size));
+            if (!mono)
+                return;
+            for (int i = c.Controls.Count - 1; i >= 0; i--)
+            {
+                Control child = c.Controls[i];
+                if (child.Visible)
+                    draw(child, bmp, new Point(at.X + child.Left, at.Y + child.Top));
+            }
         }
     }
 }
