@@ -26,17 +26,24 @@ namespace VelriNex.Tests
             string state = Unit.Plug();
             string pdf = Path.Combine(Path.GetDirectoryName(state), "Konfiguration.pdf");
             MainGui mg = Unit.Start();
-            HostLikeProgram();
+            string template = TemplateWhereTheProgramLooks();
             MethodInfo handler = typeof(MainGui).GetMethod("alleAlsPDFToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic);
-            Dialogs.Answer(() => handler.Invoke(mg, new object[] { null, EventArgs.Empty }),
-                Dialogs.File(pdf),
-                f =>
-                {
-                    Unit.Find<TextBox>(f, "UserName").Text = "Erika Muster";
-                    Unit.Find<ComboBox>(f, "cb_Pages").SelectedItem = perSheet;
-                    f.DialogResult = DialogResult.OK;
-                });
-            mg.Dispose();
+            try
+            {
+                Dialogs.Answer(() => handler.Invoke(mg, new object[] { null, EventArgs.Empty }),
+                    Dialogs.File(pdf),
+                    f =>
+                    {
+                        Unit.Find<TextBox>(f, "UserName").Text = "Erika Muster";
+                        Unit.Find<ComboBox>(f, "cb_Pages").SelectedItem = perSheet;
+                        f.DialogResult = DialogResult.OK;
+                    });
+            }
+            finally
+            {
+                File.Delete(template);
+                mg.Dispose();
+            }
             Assert.Equal(sheets, PdfReader.Open(pdf, PdfDocumentOpenMode.Import).PageCount);
         }
 
@@ -70,16 +77,16 @@ namespace VelriNex.Tests
         }
 
         /// <summary>
-        /// The test host is not the program: Application.StartupPath is the host's folder, and
-        /// xunit runs a shadow copy of VelriNex.exe, away from libshell32.so. Both are put where
-        /// the program looks for them.
+        /// The test host is not the program: Application.StartupPath, where Initprint loads the
+        /// header template from, is the host's folder. The template is put there for the test.
         /// </summary>
-        private static void HostLikeProgram()
+        private static string TemplateWhereTheProgramLooks()
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
             string resources = Path.Combine(Application.StartupPath, "resources");
             Directory.CreateDirectory(resources);
-            File.Copy(Path.Combine(bin, "resources", "template_de-DE.rtf"), Path.Combine(resources, "template_de-DE.rtf"), true);
+            string template = Path.Combine(resources, "template_de-DE.rtf");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "template_de-DE.rtf"), template, true);
+            return template;
         }
     }
 }
