@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
 using LZ6.Gui.TabPages;
+using VelriNex.Gui;
 
 namespace LZ6.Gui
 {
@@ -12,6 +13,7 @@ namespace LZ6.Gui
         public TN_FirmwareUpdate(TabControl tp) : base("Firmware Update", tp)
         {
             tpl.Add(fw);
+            adjustCulture(MainGui.GetLangManager(), MainGui.GetCurCulture());
         }
 
         public UserControl GetFirmwareUpdate()

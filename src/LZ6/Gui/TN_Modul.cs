@@ -70,11 +70,9 @@ namespace LZ6.Gui
                 ((DriveModulEigenschaften)eigenschaften).adjustCulture(rm, culture);
             }
             if (s != null)
-            {
                 Text = s;
-                if (type != VelriNexElements.SystemBasis)
-                    tpl[0].Text = s;
-            }
+            if (type != VelriNexElements.SystemBasis)
+                tpl[0].Text = Text;
         }
     }
 }

@@ -7,7 +7,8 @@ namespace LZ6.Gui
 {
 	/// <summary>
 	/// The main window's tree. The designer sets DrawMode OwnerDrawAll, so it draws its nodes:
-	/// indented text, the selected node highlighted.
+	/// the plus/minus box of a node with children where a click toggles it, the text at the node's
+	/// bounds, the selected row highlighted.
 	/// </summary>
 	internal class ocTreeView : TreeView
 	{
@@ -16,10 +17,23 @@ namespace LZ6.Gui
 			if (e.Node.Bounds.IsEmpty)
 				return;
 			bool selected = (e.State & TreeNodeStates.Selected) != 0;
-			e.Graphics.FillRectangle(new SolidBrush(selected ? SystemColors.Highlight : BackColor), e.Bounds);
-			int x = e.Node.Level * Indent + 4;
-			TextRenderer.DrawText(e.Graphics, e.Node.Text, Font, new Point(x, e.Bounds.Top + (e.Bounds.Height - Font.Height) / 2),
-				selected ? SystemColors.HighlightText : Color.White);
+			using (SolidBrush back = new SolidBrush(selected ? SystemColors.Highlight : BackColor))
+				e.Graphics.FillRectangle(back, e.Bounds);
+			Color fore = selected ? SystemColors.HighlightText : Color.White;
+			int middle = e.Bounds.Top + e.Bounds.Height / 2;
+			if (ShowPlusMinus && e.Node.Nodes.Count > 0)
+			{
+				// The glyph sits in the indent column left of the text, where a click toggles it.
+				Rectangle box = new Rectangle(e.Node.Bounds.X - 14, middle - 4, 8, 8);
+				using (Pen pen = new Pen(fore))
+				{
+					e.Graphics.DrawRectangle(pen, box);
+					e.Graphics.DrawLine(pen, box.Left + 2, middle, box.Right - 2, middle);
+					if (!e.Node.IsExpanded)
+						e.Graphics.DrawLine(pen, box.Left + 4, box.Top + 2, box.Left + 4, box.Bottom - 2);
+				}
+			}
+			TextRenderer.DrawText(e.Graphics, e.Node.Text, Font, new Point(e.Node.Bounds.X, middle - Font.Height / 2), fore);
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace LZ6.Helper
         {
             checkBox.AutoSize = true;
             checkBox.Location = new Point(8, 0);
-            checkBox.CheckStateChanged += delegate { updateChildren(); };
+            checkBox.CheckedChanged += delegate { updateChildren(); };
             Controls.Add(checkBox);
         }
 
