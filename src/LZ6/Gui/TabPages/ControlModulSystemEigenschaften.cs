@@ -278,7 +278,7 @@ namespace LZ6.Gui.TabPages
             cfg.ZWAVE_ACTIVE = rb_ZwaveModul.Checked;
             cfg.CAN_ACTIVE = rb_CanModul.Checked;
             cfg.KNX_ACTIVE = rb_KnxModul.Checked;
-            cfg.Windtresh = (decimal)(int)nu_Schwellwert.Value;
+            cfg.Windtresh = nu_Schwellwert.Value;
             cfg.WindsensorOnDelay =(byte)nu_windEinVerz.Value;
             cfg.WindsensorOffDelay = (byte)nu_windAusVerz.Value;
         }
