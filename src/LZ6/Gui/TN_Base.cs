@@ -20,6 +20,9 @@ namespace LZ6.Gui
 
         public void show()
         {
+            // Mono's TabControl fails to clear its pages while one of them holds the focus.
+            if (tp.ContainsFocus && TreeView != null)
+                TreeView.Focus();
             tp.TabPages.Clear();
             foreach (TabPage page in tpl)
                 tp.TabPages.Add(page);
