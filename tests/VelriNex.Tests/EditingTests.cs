@@ -27,8 +27,6 @@ namespace VelriNex.Tests
 
             Assert.Empty(Select(tree, tabs, lz6));
             Assert.IsType<Status>(Select(tree, tabs, modul).Single());
-            TabPage system = Select(tree, tabs, modul.Nodes[0]).Single();
-            Assert.IsType<ControlModulSystemEigenschaften>(system.Controls[0]);
             Assert.IsType<FirmwareUpdate>(Select(tree, tabs, modul.Nodes[1]).Single());
             for (int line = 1; line <= 6; line++)
             {
@@ -36,6 +34,10 @@ namespace VelriNex.Tests
                 Assert.Same(((TN_Modul)lz6.Nodes[line]).GetEigenschaften(), page.Controls[0]);
                 Assert.Equal(lz6.Nodes[line].Text, page.Text);
             }
+            // Shown last, so the page goes with the window: a detached one can take a mouse move
+            // later, and its licence hint then throws (no top-level form) and ends the test host's UI.
+            TabPage system = Select(tree, tabs, modul.Nodes[0]).Single();
+            Assert.IsType<ControlModulSystemEigenschaften>(system.Controls[0]);
             // Without a licence key the network and wind-delay groups stay locked.
             Assert.False(Unit.Find<GroupBox>(system, "gb_Network").Enabled);
             Assert.False(Unit.Find<GroupBox>(system, "gb_Wind_Einschaltverzoegerung").Enabled);
