@@ -84,7 +84,6 @@ namespace LZ6.Gui.TabPages
             this.nu_windAusVerz.Name = "nu_windAusVerz";
             this.nu_windAusVerz.Size = new System.Drawing.Size( 75, 20 );
             this.nu_windAusVerz.TabIndex = 20;
-            this.nu_windAusVerz.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nu_windAusVerz.Value = new decimal( new int[] { 1, 0, 0, 0 } );
             // 
             // label6
@@ -117,7 +116,6 @@ namespace LZ6.Gui.TabPages
             this.nu_windEinVerz.Name = "nu_windEinVerz";
             this.nu_windEinVerz.Size = new System.Drawing.Size( 75, 20 );
             this.nu_windEinVerz.TabIndex = 18;
-            this.nu_windEinVerz.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nu_windEinVerz.Value = new decimal( new int[] { 10, 0, 0, 0 } );
             // 
             // label7
@@ -152,7 +150,6 @@ namespace LZ6.Gui.TabPages
             this.nu_Schwellwert.Name = "nu_Schwellwert";
             this.nu_Schwellwert.Size = new System.Drawing.Size( 75, 20 );
             this.nu_Schwellwert.TabIndex = 24;
-            this.nu_Schwellwert.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nu_Schwellwert.Value = new decimal( new int[] { 1, 0, 0, 0 } );
             // 
             // label2

@@ -342,7 +342,6 @@ namespace LZ6.Gui.TabPages
             this.nu_MotorlinienAbschalt.Name = "nu_MotorlinienAbschalt";
             this.nu_MotorlinienAbschalt.Size = new System.Drawing.Size(128, 20);
             this.nu_MotorlinienAbschalt.TabIndex = 9;
-            this.nu_MotorlinienAbschalt.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nu_MotorlinienAbschalt.Value = new decimal(new int[] {
             100,
             0,
@@ -479,7 +478,6 @@ namespace LZ6.Gui.TabPages
             this.nu_Lueftungsdauer.Name = "nu_Lueftungsdauer";
             this.nu_Lueftungsdauer.Size = new System.Drawing.Size(59, 20);
             this.nu_Lueftungsdauer.TabIndex = 11;
-            this.nu_Lueftungsdauer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // cgb_Lueftungslaufzeit
             // 
@@ -519,7 +517,6 @@ namespace LZ6.Gui.TabPages
             this.nu_Lueftungslaufzeit.Name = "nu_Lueftungslaufzeit";
             this.nu_Lueftungslaufzeit.Size = new System.Drawing.Size(59, 20);
             this.nu_Lueftungslaufzeit.TabIndex = 3;
-            this.nu_Lueftungslaufzeit.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nu_Lueftungslaufzeit.Value = new decimal(new int[] {
             2,
             0,
