@@ -60,6 +60,8 @@ namespace VelriNex.Tests
         /// </summary>
         public static MainGui Start()
         {
+            // the pointer rests off the windows, so no mouse event reaches a page by chance
+            Cursor.Position = new System.Drawing.Point(1279, 1023);
             MainGui mg = new MainGui();
             mg.Show();
             Application.DoEvents();
