@@ -26,9 +26,9 @@ namespace LZ6.Helper
         {
             foreach (Control s in source.Controls)
             {
-                if (s.Name == "" || target.Controls.Find(s.Name, false).Length == 0)
+                Control t = s.Name == "" ? null : target.Controls[s.Name];
+                if (t == null)
                     continue;
-                Control t = target.Controls.Find(s.Name, false)[0];
                 if (s is CheckBox)
                     ((CheckBox)t).Checked = ((CheckBox)s).Checked;
                 else if (s is RadioButton)
