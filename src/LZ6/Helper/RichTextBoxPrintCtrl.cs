@@ -55,7 +55,9 @@ namespace LZ6.Helper
                         end++;
                     string s = text.Substring(i, end - i);
                     int chars, lines;
-                    e.Graphics.MeasureString(s, f, new SizeF(area.Right - x, f.GetHeight(e.Graphics)), sf, out chars, out lines);
+                    // libgdiplus' line can be taller than the font's height: the box is one of its lines
+                    float lineHeight = e.Graphics.MeasureString(s, f, PointF.Empty, sf).Height;
+                    e.Graphics.MeasureString(s, f, new SizeF(area.Right - x, lineHeight), sf, out chars, out lines);
                     if (chars < s.Length)
                     {
                         wrapped = true;
