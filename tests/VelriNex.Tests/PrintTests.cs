@@ -38,6 +38,9 @@ namespace VelriNex.Tests
                         Unit.Find<ComboBox>(f, "cb_Pages").SelectedItem = perSheet;
                         f.DialogResult = DialogResult.OK;
                     });
+                // Drucker Einstellungen shows the print document's page settings after the export
+                PrintDocument doc = (PrintDocument)typeof(MainGui).GetField("printDocument1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mg);
+                Assert.NotNull(doc.DefaultPageSettings);
             }
             finally
             {

@@ -2061,7 +2061,8 @@ namespace VelriNex.Gui
 
 
 					// Puts back what the Drucker Einstellungen dialog stored.
-					printDocument1.DefaultPageSettings = this.DefaultPageSettings;
+					if (DefaultPageSettings != null)
+						printDocument1.DefaultPageSettings = this.DefaultPageSettings;
 					doc.Save(saveFileDialog1.FileName);
 					doc.Close();
 					// doc is a field that collects pages. A fresh instance makes the next export
