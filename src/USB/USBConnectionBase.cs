@@ -360,7 +360,6 @@ namespace USB
         public void ForcedClose()
         {
             usb = null;
-            releaseLock();
             setLock();
             IntPtr test = (IntPtr)USBBULK_CloseEx(DeviceNr);
             releaseLock();
@@ -490,11 +489,20 @@ namespace USB
         public ushort MBM_FC04(byte IomId, int address)
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
+            uint val;
+            try
             {
-                internalReconnect(DeviceNr);
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
+                val = _MBM_FC04(DeviceNr, IomId, address);
             }
-            uint val = _MBM_FC04(DeviceNr, IomId, address);
+            catch (Exception e)
+            {
+                releaseLock();
+                throw e;
+            }
 
             int status = USBBULK_Status();
             if (status == 255)
@@ -510,11 +518,20 @@ namespace USB
         public ushort MBM_FC07(byte IomId)
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
+            uint val;
+            try
             {
-                internalReconnect(DeviceNr);
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
+                val = _MBM_FC07(DeviceNr, IomId);
             }
-            uint val = _MBM_FC07(DeviceNr, IomId);
+            catch (Exception e)
+            {
+                releaseLock();
+                throw e;
+            }
 
             releaseLock();
             return (ushort)val;
@@ -572,14 +589,14 @@ namespace USB
         public NFO MBM_FC17(byte IomId)
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
-            {
-                internalReconnect(DeviceNr);
-            }
             NFO myNFO;
             int status = 0;
             try
             {
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
                 // The buffer is filled from a zeroed NFO, so any field the native call does not
                 // set reads back as 0.
                 int mysize = Marshal.SizeOf(typeof(NFO));
@@ -611,12 +628,12 @@ namespace USB
         public VALDEVIKMessage ReadString()
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
-            {
-                internalReconnect(DeviceNr);
-            }
             try
             {
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
                 uint myTimestamp = 0;
                 IntPtr ptrMem = _ReadString(DeviceNr, ref myTimestamp);
 
@@ -746,12 +763,12 @@ namespace USB
         public uint get_cminfo(byte[] dat, byte canid)
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
-            {
-                internalReconnect(DeviceNr);
-            }
             try
             {
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
                 _get_cminfo(dat, canid);
             }
             catch (Exception e)
@@ -767,13 +784,13 @@ namespace USB
         public IOM_DATA CM_GetModulInfo(int IomId)
         {
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
-            {
-                internalReconnect(DeviceNr);
-            }
             IOM_DATA my_data;
             try
             {
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
                 int mysize = Marshal.SizeOf(typeof(IOM_DATA));
                 IntPtr ptr = Marshal.AllocHGlobal(mysize);
                 my_data = new IOM_DATA();
@@ -927,11 +944,19 @@ namespace USB
             // Must hold 11 bytes, because indices 0 to 10 are decoded below.
             byte[] data = new byte[TRACELOG_ENTRYSIZE];
             setLock();
-            if (USBConnectionStates.Connection_OK != USBOK())
+            try
             {
-                internalReconnect(DeviceNr);
+                if (USBConnectionStates.Connection_OK != USBOK())
+                {
+                    internalReconnect(DeviceNr);
+                }
+                _read_status_info(data, (byte)m_canid);
             }
-            _read_status_info(data, (byte)m_canid);
+            catch (Exception e)
+            {
+                releaseLock();
+                throw e;
+            }
             // The lock covers only the device read. Decoding the buffer needs no device access.
             releaseLock();
             // The buffer holds big-endian 16-bit pairs. Bytes 0-1 are supply voltage in mV, 2-3
@@ -1132,12 +1157,12 @@ namespace USB
             // string fields keep their defaults and result carries the error.
             if (rval.result == 0)
             {
-                rval.fb1 = String.Format("{0:D} %%", rx[1]);
-                rval.fb2 = String.Format("{0:D} %%", rx[2]);
-                rval.fb3 = String.Format("{0:D} %%", rx[3]);
-                rval.fb4 = String.Format("{0:D} %%", rx[4]);
-                rval.fb5 = String.Format("{0:D} %%", rx[5]);
-                rval.fb6 = String.Format("{0:D} %%", rx[6]);
+                rval.fb1 = String.Format("{0:D} %", rx[1]);
+                rval.fb2 = String.Format("{0:D} %", rx[2]);
+                rval.fb3 = String.Format("{0:D} %", rx[3]);
+                rval.fb4 = String.Format("{0:D} %", rx[4]);
+                rval.fb5 = String.Format("{0:D} %", rx[5]);
+                rval.fb6 = String.Format("{0:D} %", rx[6]);
             }
 
             return rval;

@@ -151,8 +151,14 @@ namespace VelriNex.Tests
             string state = Unit.Plug();
             USBConnectionBase usb = Controller.getInstance().usb;
             File.Move(state, state + ".away");
-            Assert.ThrowsAny<Exception>(() => usb.rereadMotorData(0));
-            Assert.ThrowsAny<Exception>(() => usb.ReadEeprom());
+            foreach (Action call in new Action[] { () => usb.rereadMotorData(0), () => usb.ReadEeprom(), () => usb.readStatusData(MainGui.GetCurCulture()), () => usb.getHardwareInfo() })
+            {
+                Exception failed = null;
+                Thread t = new Thread(() => { try { call(); } catch (Exception e) { failed = e; } });
+                t.Start();
+                Assert.True(t.Join(10000));
+                Assert.NotNull(failed);
+            }
             File.Move(state + ".away", state);
             Thread reread = new Thread(() => usb.rereadMotorData(1));
             reread.Start();
