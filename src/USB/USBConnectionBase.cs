@@ -1188,136 +1188,141 @@ namespace USB
         {
             // While _lock is true, readStatusData returns the cached status and getHardwareInfo
             // returns null, so polling does not hit the device during the update. It is set back
-            // to false only at the end of the method.
+            // to false when the method ends, also when it fails.
             _lock = true;
-            ELF<uint> elf = ELFSharp.ELF.ELFReader.Load<uint>(filename);
-            List<Segment<uint>> seglist = new List<Segment<uint>>();
-
-            log.Debug("Going into Bootloder Mode");
-            if (ProgessChange != null)
-                ProgessChange(10, Tools.loc("Message.FlashingFirmware"));
-            // Must hold at least 5 bytes, because bytes 3 and 4 are read below.
-            byte[] dat = new byte[21];
-
-            get_cminfo(dat, 0);
-            // Flash size comes from bytes 3 and 4 of the cminfo block, big-endian, in KB. For
-            // example, 0x01 0x00 gives 256 KB = 0x40000, so the stop address is 0x08040000.
-            uint s = ((uint)dat[3] << 8) + (uint)dat[4];
-            s *= 1024; // StellantriebFlashSize
-
-            uint flash_stop_addr = s + CORTEX_FLASHSTART;
-
-            // The flash size is read before this call, while the device still answers in its
-            // current mode.
-            reboot(false, VALDEVIKMode.VALDEVIKMode_Bootloader);
-            
-            if (ProgessChange != null)
-                ProgessChange(20, Tools.loc("Message.FlashingFirmware"));
-            // After the reboot the device is reopened as device 0, whatever DeviceNr was before.
-            internalReconnect(0);
-            log.Debug("Erasing Firmware");
-
-            uint firmware_writeptr = FLASH_START_ADDRESS;
-            uint myFlashAddress;
-            uint result;
-            // Erases page by page from FLASH_START_ADDRESS to the stop address. With 256 KB that
-            // is (0x40000 - 0x3000) / 1024 = 244 pages. A failed page is only logged, and erasing
-            // and flashing still go on.
-            while (firmware_writeptr < flash_stop_addr)
-            {   
-                log.Debug("Erasing Firmware: " + firmware_writeptr + "/" + flash_stop_addr);
-                myFlashAddress = firmware_writeptr;
-                result = SendCommand(Commands.EraseFlash, 0x00, out myFlashAddress);
-
-                if (result > 0)
-                {
-                    log.Error("Erasing Firmware: " + firmware_writeptr + "/" + flash_stop_addr + "failed");
-                }
-
-                firmware_writeptr = firmware_writeptr + FLASHPAGESIZE;
-            }
-
-            log.Debug("Flashing Firmware");
-            if (ProgessChange != null)
-                ProgessChange(30, Tools.loc("Message.FlashingFirmware"));
-            var firstMapping = elf.Segments.FirstOrDefault(x => x.PhysicalAddress != FLASH_START_ADDRESS && x.PhysicalAddress <= CORTEX_FLASHSIZE);
-           // add segments which correspond to flashstart or inside
-            var stuff = elf.Segments.Where(x => x.PhysicalAddress == FLASH_START_ADDRESS || (x.PhysicalAddress != FLASH_START_ADDRESS && x.PhysicalAddress <= CORTEX_FLASHSIZE));
-            // Takes the segment that starts exactly at FLASH_START_ADDRESS, plus any segment whose
-            // physical address is at most CORTEX_FLASHSIZE. Other segments in the 0x08000000 range
-            // are not taken.
-            seglist.AddRange(stuff);
-
-            
-            UInt32 wrptr = 0;
-            UInt32 tmpdat = 0;
-            UInt32 tmp = 0;
-            UInt32 myAddress = FLASH_START_ADDRESS;
-            UInt32 wc = 0;
-            byte[] ot;
-            // Segments are written back to back from FLASH_START_ADDRESS. myAddress only ever
-            // grows by 4 per word and never takes a segment's own physical address.
-            foreach (var segment in seglist)
+            try
             {
-                ot = segment.GetFileContents();
-                for (int i = 0; i < segment.FileSize; i++)
+                ELF<uint> elf = ELFSharp.ELF.ELFReader.Load<uint>(filename);
+                List<Segment<uint>> seglist = new List<Segment<uint>>();
+
+                log.Debug("Going into Bootloder Mode");
+                if (ProgessChange != null)
+                    ProgessChange(10, Tools.loc("Message.FlashingFirmware"));
+                // Must hold at least 5 bytes, because bytes 3 and 4 are read below.
+                byte[] dat = new byte[21];
+
+                get_cminfo(dat, 0);
+                // Flash size comes from bytes 3 and 4 of the cminfo block, big-endian, in KB. For
+                // example, 0x01 0x00 gives 256 KB = 0x40000, so the stop address is 0x08040000.
+                uint s = ((uint)dat[3] << 8) + (uint)dat[4];
+                s *= 1024; // StellantriebFlashSize
+
+                uint flash_stop_addr = s + CORTEX_FLASHSTART;
+
+                // The flash size is read before this call, while the device still answers in its
+                // current mode.
+                reboot(false, VALDEVIKMode.VALDEVIKMode_Bootloader);
+            
+                if (ProgessChange != null)
+                    ProgessChange(20, Tools.loc("Message.FlashingFirmware"));
+                // After the reboot the device is reopened as device 0, whatever DeviceNr was before.
+                internalReconnect(0);
+                log.Debug("Erasing Firmware");
+
+                uint firmware_writeptr = FLASH_START_ADDRESS;
+                uint myFlashAddress;
+                uint result;
+                // Erases page by page from FLASH_START_ADDRESS to the stop address. With 256 KB that
+                // is (0x40000 - 0x3000) / 1024 = 244 pages. A failed page is only logged, and erasing
+                // and flashing still go on.
+                while (firmware_writeptr < flash_stop_addr)
+                {   
+                    log.Debug("Erasing Firmware: " + firmware_writeptr + "/" + flash_stop_addr);
+                    myFlashAddress = firmware_writeptr;
+                    result = SendCommand(Commands.EraseFlash, 0x00, out myFlashAddress);
+
+                    if (result > 0)
+                    {
+                        log.Error("Erasing Firmware: " + firmware_writeptr + "/" + flash_stop_addr + "failed");
+                    }
+
+                    firmware_writeptr = firmware_writeptr + FLASHPAGESIZE;
+                }
+
+                log.Debug("Flashing Firmware");
+                if (ProgessChange != null)
+                    ProgessChange(30, Tools.loc("Message.FlashingFirmware"));
+                var firstMapping = elf.Segments.FirstOrDefault(x => x.PhysicalAddress != FLASH_START_ADDRESS && x.PhysicalAddress <= CORTEX_FLASHSIZE);
+               // add segments which correspond to flashstart or inside
+                var stuff = elf.Segments.Where(x => x.Type == SegmentType.Load && x.PhysicalAddress >= FLASH_START_ADDRESS && x.PhysicalAddress < flash_stop_addr);
+                // Takes every loadable segment whose physical address lies in the flash from
+                // FLASH_START_ADDRESS up to the stop address.
+                seglist.AddRange(stuff);
+
+            
+                UInt32 wrptr = 0;
+                UInt32 tmpdat = 0;
+                UInt32 tmp = 0;
+                UInt32 myAddress = FLASH_START_ADDRESS;
+                UInt32 wc = 0;
+                byte[] ot;
+                // Segments are written back to back from FLASH_START_ADDRESS. myAddress only ever
+                // grows by 4 per word and never takes a segment's own physical address.
+                foreach (var segment in seglist)
                 {
-                    // Builds each 32-bit flash word little-endian. Every byte goes into the top
-                    // byte, and the partial word shifts right 8 after the first three. For
-                    // example, bytes 0x11, 0x22, 0x33, 0x44 become 0x44332211.
-                    tmpdat = (UInt32)((Int32)ot[i] << 24);
-                    tmp |= tmpdat;
-                    // progress, sometimes the memory section is > 1Mb.
-                    // just be lazy about the percentage. doesnt matter.
-
-                    if (segment.FileSize >= 10 && (i % (segment.FileSize / (10))) == 0) // startet mit 10
+                    ot = segment.GetFileContents();
+                    for (int i = 0; i < segment.FileSize; i++)
                     {
-                        // Reports progress from 40 to 85 at every tenth of a segment, truncated to
-                        // int. For 1000 bytes, i = 900 gives 40 + 40.5 = 80. Segments under 10
-                        // bytes report nothing, which also keeps the modulo divisor from being
-                        // zero.
-                        if (ProgessChange != null)
-                            ProgessChange((int)(40 + ((((double)i) / ((double)segment.FileSize)) * 45)), Tools.loc("Message.FlashingFirmware"));
-                    }
+                        // Builds each 32-bit flash word little-endian. Every byte goes into the top
+                        // byte, and the partial word shifts right 8 after the first three. For
+                        // example, bytes 0x11, 0x22, 0x33, 0x44 become 0x44332211.
+                        tmpdat = (UInt32)((Int32)ot[i] << 24);
+                        tmp |= tmpdat;
+                        // progress, sometimes the memory section is > 1Mb.
+                        // just be lazy about the percentage. doesnt matter.
 
-                    // A word is sent only after four bytes. wc and tmp are not reset per segment,
-                    // so bytes left over from a segment whose size is not a multiple of 4 are
-                    // joined with the first bytes of the next segment.
-                    if (++wc == 4)
-                    {
-                        wc = 0;
-                        log.Debug("Flashing " + i + "/" + segment.FileSize + ":" + myAddress + ":" + tmp);
-                        if (SendCommand(Commands.WriteFlash, myAddress, out tmp) > 0)
+                        if (segment.FileSize >= 10 && (i % (segment.FileSize / (10))) == 0) // startet mit 10
                         {
-                            log.Error("Flashing " + i + "/" + segment.FileSize + " failed");
-                            MessageBox.Show("Exception while flashing Firmware");
-                            // bad exit ..
-                            break;
+                            // Reports progress from 40 to 85 at every tenth of a segment, truncated to
+                            // int. For 1000 bytes, i = 900 gives 40 + 40.5 = 80. Segments under 10
+                            // bytes report nothing, which also keeps the modulo divisor from being
+                            // zero.
+                            if (ProgessChange != null)
+                                ProgessChange((int)(40 + ((((double)i) / ((double)segment.FileSize)) * 45)), Tools.loc("Message.FlashingFirmware"));
                         }
-                        // tmp was handed to SendCommand as an out argument, so it must be cleared
-                        // before the next word is assembled.
-                        tmp = 0;
-                        myAddress += 4;
+
+                        // A word is sent only after four bytes. wc and tmp are not reset per segment,
+                        // so bytes left over from a segment whose size is not a multiple of 4 are
+                        // joined with the first bytes of the next segment.
+                        if (++wc == 4)
+                        {
+                            wc = 0;
+                            log.Debug("Flashing " + i + "/" + segment.FileSize + ":" + myAddress + ":" + tmp);
+                            if (SendCommand(Commands.WriteFlash, myAddress, out tmp) > 0)
+                            {
+                                log.Error("Flashing " + i + "/" + segment.FileSize + " failed");
+                                MessageBox.Show("Exception while flashing Firmware");
+                                // bad exit ..
+                                return;
+                            }
+                            // tmp was handed to SendCommand as an out argument, so it must be cleared
+                            // before the next word is assembled.
+                            tmp = 0;
+                            myAddress += 4;
+                        }
+                        else
+                        {
+                            tmp = tmp >> 8;
+                        }
+                        wrptr++;
                     }
-                    else
-                    {
-                        tmp = tmp >> 8;
-                    }
-                    wrptr++;
+                }
+
+                // The same jump command is sent once the image is written. After it, the method waits
+                // 1 s before reporting completion.
+                _jumpToBootLoader();
+                if (ProgessChange != null){
+                    ProgessChange(100, Tools.loc("Message.FlashingFirmware"));
+                }
+                System.Threading.Thread.Sleep(1000);
+                if (ProgessChange != null){
+                    ProgessChange(0, Tools.loc("Message.FlashingFinished"));
                 }
             }
-
-            // The same jump command is sent once the image is written. After it, the method waits
-            // 1 s before reporting completion.
-            _jumpToBootLoader();
-            if (ProgessChange != null){
-                ProgessChange(100, Tools.loc("Message.FlashingFirmware"));
+            finally
+            {
+                _lock = false;
             }
-            System.Threading.Thread.Sleep(1000);
-            if (ProgessChange != null){
-                ProgessChange(0, Tools.loc("Message.FlashingFinished"));
-            }
-            _lock = false;
         }
 
         /// <summary>
