@@ -258,9 +258,15 @@ namespace USB{
         {
             XmlSerializer xmlSer = new XmlSerializer(typeof(_EepromData));
             FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
-            // The loaded object replaces the whole word array; checksum keeps its value.
-            dat = (_EepromData)xmlSer.Deserialize(fs);
-            fs.Close();
+            try
+            {
+                // The loaded object replaces the whole word array; checksum keeps its value.
+                dat = (_EepromData)xmlSer.Deserialize(fs);
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
 
         public EepromData Clone()
