@@ -114,9 +114,10 @@ namespace VelriNex.Konfig
         private static Semaphore _pool;
         public static SpecifiedDevice FindSpecifiedDevice(int vendor_id, int product_id, long timeout)
         {
-            // Creating a new semaphore here replaces the old one, so a thread still waiting on the
-            // old pool is not released by later Release calls.
-            _pool = new Semaphore(1, 1);
+            // The pool is made once and kept, so a thread waiting on it or holding it keeps the
+            // same permit when the device is found again.
+            if (_pool == null)
+                _pool = new Semaphore(1, 1);
             return (SpecifiedDevice)FindDevice(vendor_id, product_id, timeout, typeof(SpecifiedDevice));
         }
 
@@ -126,10 +127,11 @@ namespace VelriNex.Konfig
         /// </summary>
         protected override void HandleDataReceived(InputReport oInRep)
         {
-            if (DataRecievedEvent != null)
+            DataRecievedEventHandler handler = DataRecievedEvent;
+            if (handler != null)
             {
                 SpecifiedInputReport sInRep = (SpecifiedInputReport)oInRep;
-                DataRecievedEvent(this, new DataRecievedEventArgs(sInRep.Data));
+                handler(this, new DataRecievedEventArgs(sInRep.Data));
             }
         }
 
@@ -226,9 +228,11 @@ namespace VelriNex.Konfig
             }
             catch (HIDDeviceException hide)
             {
-                // A device exception here is swallowed and null is returned, so callers such as
-                // GetCPUInfo must cope with a null buffer.
+                // A device exception goes on to the caller like the others, so callers such as
+                // GetCPUInfo never get a null buffer.
                 System.Diagnostics.Debug.WriteLine(hide.InnerException);
+                _pool.Release();
+                throw hide;
             }
             catch (Exception e)
             {
