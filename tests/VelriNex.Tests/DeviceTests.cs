@@ -244,6 +244,30 @@ namespace VelriNex.Tests
             }
         }
 
+        /// <summary>
+        /// A unit unplugged during a load fails that load, and the next load reads it once it is
+        /// back.
+        /// </summary>
+        [Fact]
+        public void LoadThatLosesTheUnitFailsAndTheNextLoadReadsIt()
+        {
+            string state = Unit.Plug();
+            MainGui mg = Unit.Start();
+            MethodInfo reload = typeof(MainGui).GetMethod("ReloadMethod", BindingFlags.NonPublic | BindingFlags.Instance);
+            EventHandler unplug = (s, e) => { if (File.Exists(state)) File.Move(state, state + ".away"); };
+            Field<ToolStripStatusLabel>(mg, "toolStripStatusLabel1").TextChanged += unplug;
+            reload.Invoke(mg, null);
+            Field<ToolStripStatusLabel>(mg, "toolStripStatusLabel1").TextChanged -= unplug;
+            Assert.False(mg.loaded);
+            Assert.Throws<VelriNex.Konfig.HIDDeviceException>(() => VelriNex.Konfig.UsbHidPort.getPortInstance().SpecifiedDevice.GetCPUInfo());
+            Until(() => !Field<ToolStripMenuItem>(mg, "anlageNeuStartenToolStripMenuItem").Enabled);
+            File.Move(state + ".away", state);
+            Until(() => Field<ToolStripMenuItem>(mg, "anlageNeuStartenToolStripMenuItem").Enabled);
+            reload.Invoke(mg, null);
+            Assert.True(mg.loaded);
+            mg.Dispose();
+        }
+
         private static string T(string position)
         {
             return Tools.getLocalizedString("Tasterposition." + position);

@@ -44,5 +44,25 @@ namespace VelriNex.Tests
                 config.SetValue(null, null);
             }
         }
+
+        [Fact]
+        public void AnIniLanguageThatIsNoCultureStartsInGerman()
+        {
+            Unit.Plug();
+            string ini = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "VelriNex.ini");
+            File.WriteAllText(ini, "Language=Deutsch\n");
+            FieldInfo config = typeof(Program).GetField("customSection", BindingFlags.NonPublic | BindingFlags.Static);
+            config.SetValue(null, new CustomSection(ini));
+            try
+            {
+                MainGui mg = Unit.Start();
+                Assert.Equal("Sprache", Sprache(mg).Text);
+                mg.Dispose();
+            }
+            finally
+            {
+                config.SetValue(null, null);
+            }
+        }
     }
 }

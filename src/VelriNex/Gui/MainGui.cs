@@ -801,9 +801,9 @@ namespace VelriNex.Gui
 			CustomSection section = Program.GetConfig();
 			if ((section != null) && (section.Language != null))
 			{
-				culture = CultureInfo.CreateSpecificCulture(section.Language);
 				try
 				{
+					culture = CultureInfo.CreateSpecificCulture(section.Language);
 					// The configured culture is accepted only if "language" resolves to a
 					// non-empty string. An empty one goes to the catch and selects de-DE.
 					string s = rm.GetString("language", culture);
@@ -1088,8 +1088,9 @@ namespace VelriNex.Gui
 		/// <summary>
 		/// Connects and rebuilds the tree from the unit's stored configuration. It returns false if
 		/// a load is already running, no device answers, or opening the port throws, and each of
-		/// those paths resets loading. The flag matters because Application.DoEvents below pumps
-		/// messages and can re-enter through menus or ReloadStarter.
+		/// those paths resets loading; so does an exception later in the load, which goes on to
+		/// the caller. The flag matters because Application.DoEvents below pumps messages and can
+		/// re-enter through menus or ReloadStarter.
 		/// </summary>
 		private bool LoadStruct()
 		{
@@ -1117,68 +1118,73 @@ namespace VelriNex.Gui
 					return false;
 			}
 			adjustLic();
-			this.treeView1.Nodes.Clear();
+			try {
+				this.treeView1.Nodes.Clear();
 
-			toolStripStatusLabel1.Text = s_connected;
-			Application.DoEvents(); 
+				toolStripStatusLabel1.Text = s_connected;
+				Application.DoEvents(); 
 
-// IF IN BOOTLOADER MODE EVERTHING BELONGING TO CM / RWA IS NOT IN THE TREE
-			 CPUInfo cpui = UsbHidPort.getPortInstance().SpecifiedDevice.GetCPUInfo();
-			 // In boot mode only SystemBasis is added, not in normal mode. No motor lines or
-			 // operating parameters are loaded.
-			 if (cpui.Mode == CPUModes.BootMode)
-				 MessageBox.Show(this.s_anounceBootloader);
+	// IF IN BOOTLOADER MODE EVERTHING BELONGING TO CM / RWA IS NOT IN THE TREE
+				 CPUInfo cpui = UsbHidPort.getPortInstance().SpecifiedDevice.GetCPUInfo();
+				 // In boot mode only SystemBasis is added, not in normal mode. No motor lines or
+				 // operating parameters are loaded.
+				 if (cpui.Mode == CPUModes.BootMode)
+					 MessageBox.Show(this.s_anounceBootloader);
 
-			 USB.EepromData ed = new USB.EepromData();
-			 toolStripStatusLabel1.Text = s_loadingConfig;
-			 Application.DoEvents();
-			 ed.LoadKonfig();
+				 USB.EepromData ed = new USB.EepromData();
+				 toolStripStatusLabel1.Text = s_loadingConfig;
+				 Application.DoEvents();
+				 ed.LoadKonfig();
 
-			 toolStripStatusLabel1.Text = s_addItems;
-			 Application.DoEvents();
+				 toolStripStatusLabel1.Text = s_addItems;
+				 Application.DoEvents();
 	
-			 TN_Zentrale kompaktzentrale = new TN_Zentrale("", this.tabControl1);
-			 kompaktzentrale.SetKonfig(ed, true, false);
-			 this.treeView1.Nodes.Add(kompaktzentrale);
+				 TN_Zentrale kompaktzentrale = new TN_Zentrale("", this.tabControl1);
+				 kompaktzentrale.SetKonfig(ed, true, false);
+				 this.treeView1.Nodes.Add(kompaktzentrale);
 
-			 zentralen.Add(kompaktzentrale);
+				 zentralen.Add(kompaktzentrale);
 
-			 bool small = false;
-			 // Any product string other than "VALDEVIK 7310" counts as the small unit, which gets only
-			 // Motorlinie1.
-			 if (UsbHidPort.getPortInstance().SpecifiedDevice.ReturnProductString() != "VALDEVIK 7310")
-				 small = true;
+				 bool small = false;
+				 // Any product string other than "VALDEVIK 7310" counts as the small unit, which gets only
+				 // Motorlinie1.
+				 if (UsbHidPort.getPortInstance().SpecifiedDevice.ReturnProductString() != "VALDEVIK 7310")
+					 small = true;
 
-			 addModul(VelriNexElements.SystemBasis, kompaktzentrale, cpui.Mode != CPUModes.BootMode, small);
+				 addModul(VelriNexElements.SystemBasis, kompaktzentrale, cpui.Mode != CPUModes.BootMode, small);
 
-			 if (cpui.Mode != CPUModes.BootMode)
-				 addModul(VelriNexElements.Motorlinie1, kompaktzentrale, true, small);
-
-
-			 if ((cpui.Mode != CPUModes.BootMode) && (small == false))
-			 {
-				 addModul(VelriNexElements.Motorlinie2, kompaktzentrale, true, small);
-				 addModul(VelriNexElements.Motorlinie3, kompaktzentrale, true, small);
-				 addModul(VelriNexElements.Motorlinie4, kompaktzentrale, true, small);
-				 addModul(VelriNexElements.Motorlinie5, kompaktzentrale, true, small);
-				 addModul(VelriNexElements.Motorlinie6, kompaktzentrale, true, small);
-			 }
-
-			 if (cpui.Mode != CPUModes.BootMode)
-			 {
-				 kompaktzentrale.loadBetriebsParameter2Gui();
-			 }
+				 if (cpui.Mode != CPUModes.BootMode)
+					 addModul(VelriNexElements.Motorlinie1, kompaktzentrale, true, small);
 
 
-			 kompaktzentrale.ExpandAll();
-			 // Throws if the first module has no child nodes.
-			 treeView1.SelectedNode = kompaktzentrale.Nodes[0].Nodes[0];
-			 this.Refresh();
-			 toolStripStatusLabel1.Text = s_readSucess;
-			 Application.DoEvents();
+				 if ((cpui.Mode != CPUModes.BootMode) && (small == false))
+				 {
+					 addModul(VelriNexElements.Motorlinie2, kompaktzentrale, true, small);
+					 addModul(VelriNexElements.Motorlinie3, kompaktzentrale, true, small);
+					 addModul(VelriNexElements.Motorlinie4, kompaktzentrale, true, small);
+					 addModul(VelriNexElements.Motorlinie5, kompaktzentrale, true, small);
+					 addModul(VelriNexElements.Motorlinie6, kompaktzentrale, true, small);
+				 }
 
-			 loading = false;
-			 return true;
+				 if (cpui.Mode != CPUModes.BootMode)
+				 {
+					 kompaktzentrale.loadBetriebsParameter2Gui();
+				 }
+
+
+				 kompaktzentrale.ExpandAll();
+				 // Throws if the first module has no child nodes.
+				 treeView1.SelectedNode = kompaktzentrale.Nodes[0].Nodes[0];
+				 this.Refresh();
+				 toolStripStatusLabel1.Text = s_readSucess;
+				 Application.DoEvents();
+
+				 loading = false;
+				 return true;
+			}
+			finally {
+				loading = false;
+			}
 
 
 		}
