@@ -1755,7 +1755,7 @@ namespace VelriNex.Gui
 				return;
 			
 			
-			DialogResult dr = MessageBox.Show(s_defaultEinstellungenLadenToolStripMenuItemTextCaption, s_defaultEinstellungenLadenToolStripMenuItemText, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+			DialogResult dr = MessageBox.Show(s_defaultEinstellungenLadenToolStripMenuItemText, s_defaultEinstellungenLadenToolStripMenuItemTextCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
 
 
@@ -1907,6 +1907,7 @@ namespace VelriNex.Gui
 					totalPages = LZ6.Helper.PageCountPrintController.GetPageCount(this.printDocument1);
 
 					// and now re-initialize!
+					richTextBox1.Dispose();
 					richTextBox1 = this.Initprint(pri);
 					preparePrint(richTextBox1);
 					FillControlStack(pri.status);
@@ -1966,6 +1967,7 @@ namespace VelriNex.Gui
 				totalPages = PreRenderCount;
 				totalPages = LZ6.Helper.PageCountPrintController.GetPageCount(this.printDocument1);
 				// and now re-initialize!
+				richTextBox1.Dispose();
 				richTextBox1 = this.Initprint(pri);
 				preparePrint(richTextBox1);
 				FillControlStack(pri.status);
@@ -2045,6 +2047,7 @@ namespace VelriNex.Gui
 					totalPages = PreRenderCount;
 					totalPages = LZ6.Helper.PageCountPrintController.GetPageCount(this.printDocument1);
 					// and now re-initialize!
+					richTextBox1.Dispose();
 					richTextBox1 = this.Initprint(pri);
 					preparePrint(richTextBox1);
 					FillControlStack(pri.status);
@@ -2719,7 +2722,8 @@ namespace VelriNex.Gui
 				Font af1 = new Font("Verdana", 10);
 
 				SizeF siz = e.Graphics.MeasureString(scap, af1);
-				e.Graphics.DrawString(scap, af1, new SolidBrush(Color.Black), (int)(e.PageBounds.Right - siz.Width), (float)((int)((e.PageBounds.Bottom - (siz.Height)))), af);
+				e.Graphics.DrawString(scap, af1, myBrush, (int)(e.PageBounds.Right - siz.Width), (float)((int)((e.PageBounds.Bottom - (siz.Height)))), af);
+				af1.Dispose();
 			}
 
 
@@ -2741,6 +2745,8 @@ namespace VelriNex.Gui
 
 			PageCount++;
 			e = ea;
+			myBrush.Dispose();
+			gfx.Dispose();
 			return bt; //Bitmap return
 		}
 
