@@ -286,15 +286,19 @@ namespace VelriNex.Gui
             try
             {
                 // auslesen der xml vom server
-                System.Net.WebClient web1 = new System.Net.WebClient();
-                web1.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);   
-                System.IO.Stream strr = web1.OpenRead(new System.Uri(url + "?FudgeCache=" + DateTime.Now.Ticks.ToString()));
-                dsInventory = new System.Data.DataSet("Program");
-                dsInventory.ReadXmlSchema(Application.StartupPath + "\\VersionSchema.xml");
-                System.Xml.XmlDataDocument xmldoc = new XmlDataDocument(dsInventory);
-                xmldoc.XmlResolver = null;
-                xmldoc.Load(strr);
-                strr.Close();
+                using (System.Net.WebClient web1 = new System.Net.WebClient())
+                {
+                    web1.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);   
+                    using (System.IO.Stream strr = web1.OpenRead(new System.Uri(url + "?FudgeCache=" + DateTime.Now.Ticks.ToString())))
+                    {
+                        dsInventory = new System.Data.DataSet("Program");
+                        dsInventory.ReadXmlSchema(Application.StartupPath + "\\VersionSchema.xml");
+                        System.Xml.XmlDataDocument xmldoc = new XmlDataDocument(dsInventory);
+                        xmldoc.XmlResolver = null;
+                        xmldoc.Load(strr);
+                        strr.Close();
+                    }
+                }
                 try
                 {
                     // searching fo the entry in the DataSet
@@ -379,15 +383,19 @@ namespace VelriNex.Gui
             try
             {
                 // auslesen der xml vom server
-                System.Net.WebClient web1 = new System.Net.WebClient();
-                web1.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);   
-                System.IO.Stream strr = web1.OpenRead(new System.Uri(url + "?FudgeCache=" + DateTime.Now.Ticks.ToString()));
-                dsInventory = new System.Data.DataSet("Program");                
-                dsInventory.ReadXmlSchema(Application.StartupPath + "\\VersionSchema.xml");
-                System.Xml.XmlDataDocument xmldoc = new XmlDataDocument(dsInventory);
-                xmldoc.XmlResolver = null;
-                xmldoc.Load(strr);
-                strr.Close();
+                using (System.Net.WebClient web1 = new System.Net.WebClient())
+                {
+                    web1.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);   
+                    using (System.IO.Stream strr = web1.OpenRead(new System.Uri(url + "?FudgeCache=" + DateTime.Now.Ticks.ToString())))
+                    {
+                        dsInventory = new System.Data.DataSet("Program");                
+                        dsInventory.ReadXmlSchema(Application.StartupPath + "\\VersionSchema.xml");
+                        System.Xml.XmlDataDocument xmldoc = new XmlDataDocument(dsInventory);
+                        xmldoc.XmlResolver = null;
+                        xmldoc.Load(strr);
+                        strr.Close();
+                    }
+                }
 
                 // searching fo the entry in the DataSet
                 try
@@ -445,8 +453,9 @@ namespace VelriNex.Gui
                 {
                 }
             }
-            catch (Exception)
-            {                              
+            catch (Exception e)
+            {
+                log.Error("CheckUpdates", e);
             }
             if (CompThatNeddUpdate.Count == 0)
             {
@@ -626,6 +635,7 @@ namespace VelriNex.Gui
             }
         }
         bool done = false;
+        bool canceled = false;
         VelriNex.Networking.FileDownloader downloader;
         private void downloader_DownloadStatusChanged(object sender, FileDownloadStatusChangedEventArgs e)
         {
@@ -650,11 +660,17 @@ namespace VelriNex.Gui
             progressBar1.Value = 0;
             progressBar1.Maximum = CompThatNeddUpdate.Count;
             int i = 0;
+            canceled = false;
             foreach (string u in CompThatNeddUpdate)
             {
                 progressBar1.Value = i;
                 Application.DoEvents();
                 DownloadFile(u, progressBar2);
+                if (canceled)
+                {
+                    gb_fortschritt.Visible = false;
+                    return;
+                }
                 i++;
             }
             {
@@ -757,6 +773,7 @@ namespace VelriNex.Gui
         private void button2_Click(object sender, EventArgs e)
         {
             done = true;
+            canceled = true;
             downloader.DownloadAsyncCancel();            
         }
     }
