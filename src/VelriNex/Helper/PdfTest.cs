@@ -13,8 +13,8 @@ namespace VelriNex.Helper
     class PdfTest
     {
 
-        public static string datePatt = "dd.MM.yyyy hh:mm";
-        public static string datePatt2 = "yyyyMMdd_hhmm";
+        public static string datePatt = "dd.MM.yyyy HH:mm";
+        public static string datePatt2 = "yyyyMMdd_HHmm";
 
         /// <summary>
         /// Builds a one-page configuration report from live device reads, saves it in the data
@@ -54,11 +54,10 @@ namespace VelriNex.Helper
             tf.DrawString("LZ6 - Konfiguration " + DateTime.Now.ToString(datePatt), bigFont, XBrushes.Black,
                 rect, XStringFormats.TopLeft);
 
-            rect = new XRect(40, 100, 500, 220);
+            rect = new XRect(40, 100, 270, 220);
             gfx.DrawRectangle(XBrushes.White, rect);
             tf.DrawString(campaign, font, XBrushes.Black, rect, XStringFormats.TopLeft);
-            // This box starts at x=310 and overlaps the right half of the campaign box drawn
-            // above.
+            // This box starts at x=310, right of the campaign box drawn above.
             rect = new XRect(310, 100, 250, 220);
             gfx.DrawRectangle(XBrushes.White, rect);
             tf.DrawString(cfg, font, XBrushes.Black, rect, XStringFormats.TopLeft);
@@ -67,8 +66,8 @@ namespace VelriNex.Helper
             tf.DrawString(data, font, XBrushes.Black, rect, XStringFormats.TopLeft);
             
 
-            // The "hhmm" pattern uses the 12-hour clock, so morning and afternoon reports in the
-            // same minute share a name and the later one overwrites.
+            // The "HHmm" pattern uses the 24-hour clock, so morning and afternoon reports get
+            // different names.
             string filename = Tools.getDataFolder() + "//" + DateTime.Now.ToString(datePatt2) + "_Lz6CFG.pdf";
             
             document.Save(filename);

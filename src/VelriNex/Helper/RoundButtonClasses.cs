@@ -30,7 +30,7 @@ namespace VelriNex.Helper {
 	
 	[Flags()] 
 		public enum BlendRender {
-			Normal, Hover, Click, Check, All = Normal|Hover|Click|Check
+			Normal = 1, Hover = 2, Click = 4, Check = 8, All = Normal|Hover|Click|Check
 		}
 	
 	#endregion
