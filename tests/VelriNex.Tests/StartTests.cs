@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Windows.Forms;
+using LZ6.Gui;
 using Xunit;
 
 namespace VelriNex.Tests
@@ -17,6 +19,12 @@ namespace VelriNex.Tests
             Assert.Equal(new[] { "System-Eigenschaften", "Firmware Update" },
                 new[] { lz6.Nodes[0].Nodes[0].Text, lz6.Nodes[0].Nodes[1].Text });
             Assert.Equal("Motorlinie 6", lz6.Nodes[6].Text);
+            // Expert mode off takes the Firmware Update node away, on puts it back below the module.
+            TN_Zentrale z = mg.getKompaktZentrale();
+            z.SwitchExpertenModus(false);
+            Assert.Equal(new[] { "System-Eigenschaften" }, lz6.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            z.SwitchExpertenModus(true);
+            Assert.Equal(new[] { "System-Eigenschaften", "Firmware Update" }, lz6.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal("LZ6 Konfiguration", mg.Text);
             mg.Dispose();
         }

@@ -85,17 +85,18 @@ namespace LZ6.Gui{
     }
     /// <summary>
     /// Turning the mode off stores the detached firmware node in tne_back2 so turning it on can
-    /// attach it again. Before the first off, on adds nothing.
+    /// attach it again. While the node is attached, on adds nothing.
     /// </summary>
     public void SwitchExpertenModus(Boolean on){
         if (on){
             if (tne_back2 != null){
                 Nodes[0].Nodes.Add(tne_back2);
+                tne_back2 = null;
             }
         }else{
             if (Nodes[0].Nodes.Count > 1)
             {
-                tne_back2 = (TN_FirmwareUpdate)Nodes[0].Nodes[2];
+                tne_back2 = (TN_FirmwareUpdate)Nodes[0].Nodes[1];
                 Nodes[0].Nodes.Remove(tne_back2);
             }
         }
