@@ -268,37 +268,43 @@ namespace LZ6.Gui.TabPages
                 if (odFileOpen.ShowDialog() == DialogResult.OK)
                 {
                     Stream st = new FileStream(odFileOpen.FileName, FileMode.Create, FileAccess.ReadWrite);
-                    // Reads from 0x08002000 up to but not including 0x08020000, skipping the 8 KiB
-                    // bootloader. That is 0x1E000 bytes in 30720 four-byte requests.
-                    for (UInt32 Addresscounter = (uint)((long)(CORTEX_FLASHSTART + BOOTLOADERSIZE)); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
+                    try
                     {
-                        Byte[] b = new byte[38];
-                        b[1] = 213;
-                        b[2] = 0;
-                        b[3] = 0;
-                        b[4] = 0;
-                        // The address goes into b[5..8] high byte first. The uint shifts cut out
-                        // one byte each, so 0x08002004 gives 08 00 20 04.
-                        b[5] = (byte)(Addresscounter >> 24);
-                        b[6] = (byte)(Addresscounter << 8 >> 24);
-                        b[7] = (byte)(Addresscounter << 16 >> 24);
-                        b[8] = (byte)(Addresscounter << 24 >> 24);
-                        Byte[] Data = port.SpecifiedDevice.SendDataWithAnswer(b);
-                        // Answer bytes 8, 7, 6, 5 are written in that order, reversing the order
-                        // they arrive in. Keep this order so the dump matches what earlier dumps
-                        // produced.
-                        st.WriteByte(Data[8]);
-                        st.WriteByte(Data[7]);
-                        st.WriteByte(Data[6]);
-                        st.WriteByte(Data[5]);
-                        // Lets the button text repaint as a progress display while the loop runs
-                        // on the UI thread.
-                        Application.DoEvents();
-                        // Seven hex digits are enough for every address in the range, e.g.
-                        // 0x8002000.
-                        this.btn_ReadFlash.Text = "0x"+Addresscounter.ToString("X7");
+                        // Reads from 0x08002000 up to but not including 0x08020000, skipping the 8 KiB
+                        // bootloader. That is 0x1E000 bytes in 30720 four-byte requests.
+                        for (UInt32 Addresscounter = (uint)((long)(CORTEX_FLASHSTART + BOOTLOADERSIZE)); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
+                        {
+                            Byte[] b = new byte[38];
+                            b[1] = 213;
+                            b[2] = 0;
+                            b[3] = 0;
+                            b[4] = 0;
+                            // The address goes into b[5..8] high byte first. The uint shifts cut out
+                            // one byte each, so 0x08002004 gives 08 00 20 04.
+                            b[5] = (byte)(Addresscounter >> 24);
+                            b[6] = (byte)(Addresscounter << 8 >> 24);
+                            b[7] = (byte)(Addresscounter << 16 >> 24);
+                            b[8] = (byte)(Addresscounter << 24 >> 24);
+                            Byte[] Data = port.SpecifiedDevice.SendDataWithAnswer(b);
+                            // Answer bytes 8, 7, 6, 5 are written in that order, reversing the order
+                            // they arrive in. Keep this order so the dump matches what earlier dumps
+                            // produced.
+                            st.WriteByte(Data[8]);
+                            st.WriteByte(Data[7]);
+                            st.WriteByte(Data[6]);
+                            st.WriteByte(Data[5]);
+                            // Lets the button text repaint as a progress display while the loop runs
+                            // on the UI thread.
+                            Application.DoEvents();
+                            // Seven hex digits are enough for every address in the range, e.g.
+                            // 0x8002000.
+                            this.btn_ReadFlash.Text = "0x"+Addresscounter.ToString("X7");
+                        }
                     }
-                    st.Close();
+                    finally
+                    {
+                        st.Close();
+                    }
                 }
             }
             
