@@ -35,7 +35,7 @@ namespace LZ6.Gui.TabPages
             this.BackColor = SystemColors.Control;
 
             // The singleton Controller keeps a reference to this page through these two handlers,
-            // so the page stays reachable as long as it is subscribed.
+            // so the page stays reachable as long as it is subscribed; Dispose removes them.
             Controller.getInstance().Changed += StatusDataChanged;
             Controller.getInstance().HWChanged += HardwareDataChanged;
         }
@@ -152,6 +152,11 @@ namespace LZ6.Gui.TabPages
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                Controller.getInstance().Changed -= StatusDataChanged;
+                Controller.getInstance().HWChanged -= HardwareDataChanged;
             }
             // Always called, even when disposing is false, so the base class can release its own
             // resources.
