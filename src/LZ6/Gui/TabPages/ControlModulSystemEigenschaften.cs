@@ -141,26 +141,20 @@ namespace LZ6.Gui.TabPages
         }
 
         /// <summary>
-        /// Reads the unit's clock and turns its seconds count into a DateTime.
+        /// Reads the unit's clock and turns its seconds count into a DateTime. A failed read throws,
+        /// so callers do not take it for the unit's time.
         /// </summary>
         private DateTime getTime()
         {
-            try
-            {
-                UInt32 tmsp = Konfiguration.GetTime();
-                long t = (long)tmsp;
-                // Device time counts seconds since 2009-01-01 00:00, and one second is 10,000,000
-                // ticks, so a stamp of 86400 gives 2009-01-02 00:00.
-                t = t * (long)10000000;
+            UInt32 tmsp = Konfiguration.GetTime();
+            long t = (long)tmsp;
+            // Device time counts seconds since 2009-01-01 00:00, and one second is 10,000,000
+            // ticks, so a stamp of 86400 gives 2009-01-02 00:00.
+            t = t * (long)10000000;
 
-                DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
-                DateTime td = new DateTime(start.Ticks + t);
-                return td;
-            }
-            catch { }
-            // Any failure reading the device time yields the epoch itself, so callers cannot tell
-            // it apart from a stamp of 0.
-            return new DateTime(2009, 1, 1, 0, 0, 0);
+            DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
+            DateTime td = new DateTime(start.Ticks + t);
+            return td;
         }
 
         private void button1_Click(object sender, EventArgs e)
