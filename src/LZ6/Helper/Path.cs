@@ -36,10 +36,11 @@ namespace LZ6.Helper
 
             string urlAssociation = @"htmlfile\shell\open\command";
 
-            Microsoft.Win32.RegistryKey browserKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(urlAssociation, false);
-
-            //Cut of Default URL from registry key
-            return ((string)browserKey.GetValue(null, null)).Split('"')[1];
+            using (Microsoft.Win32.RegistryKey browserKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(urlAssociation, false))
+            {
+                //Cut of Default URL from registry key
+                return ((string)browserKey.GetValue(null, null)).Split('"')[1];
+            }
         
         }
     }
