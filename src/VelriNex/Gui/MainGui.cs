@@ -1179,7 +1179,6 @@ namespace VelriNex.Gui
 				 toolStripStatusLabel1.Text = s_readSucess;
 				 Application.DoEvents();
 
-				 loading = false;
 				 return true;
 			}
 			finally {
