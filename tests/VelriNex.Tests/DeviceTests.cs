@@ -154,15 +154,11 @@ namespace VelriNex.Tests
             foreach (Action call in new Action[] { () => usb.rereadMotorData(0), () => usb.ReadEeprom(), () => usb.readStatusData(MainGui.GetCurCulture()), () => usb.getHardwareInfo() })
             {
                 Exception failed = null;
-                Thread t = new Thread(() => { try { call(); } catch (Exception e) { failed = e; } });
-                t.Start();
-                Assert.True(t.Join(10000));
+                Assert.True(EndsInTime(() => { try { call(); } catch (Exception e) { failed = e; } }));
                 Assert.NotNull(failed);
             }
             File.Move(state + ".away", state);
-            Thread reread = new Thread(() => usb.rereadMotorData(1));
-            reread.Start();
-            Assert.True(reread.Join(10000));
+            Assert.True(EndsInTime(() => usb.rereadMotorData(1)));
             Assert.Equal(1 << 1, Unit.Read(state, Unit.Reread, 1)[0]);
         }
 
@@ -238,9 +234,7 @@ namespace VelriNex.Tests
                 c.poll();
                 File.Move(state + ".away", state);
                 Unit.Write(state, Unit.Status, new byte[] { 0x32, 0x39 });
-                Thread poll = new Thread(c.poll);
-                poll.Start();
-                Assert.True(poll.Join(10000));
+                Assert.True(EndsInTime(c.poll));
                 Assert.Equal(new[] { 3, 2 }, new[] { changed, hw });
             }
             finally
@@ -321,6 +315,17 @@ namespace VelriNex.Tests
                 Controller.getInstance().usb.ProgessChange -= h;
             }
             return messages;
+        }
+
+        /// <summary>
+        /// Runs call on a background thread and tells whether it ended within 10 s; a call that
+        /// never returns fails the test without keeping the test host alive.
+        /// </summary>
+        private static bool EndsInTime(ThreadStart call)
+        {
+            Thread t = new Thread(call) { IsBackground = true };
+            t.Start();
+            return t.Join(10000);
         }
 
         /// <summary>

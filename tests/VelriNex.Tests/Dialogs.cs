@@ -17,15 +17,23 @@ namespace VelriNex.Tests
         {
             int next = 0;
             Form last = null;
+            Action<Form> answer = null;
             Timer t = new Timer();
             t.Interval = 100;
             t.Tick += delegate
             {
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                if (f == null || f == last || next >= answers.Length)
+                if (f == null)
                     return;
-                last = f;
-                answers[next++](f);
+                if (f != last)
+                {
+                    if (next >= answers.Length)
+                        return;
+                    last = f;
+                    answer = answers[next++];
+                }
+                // a form still open on a later tick gets its answer again, as a user tries again
+                answer(f);
             };
             t.Start();
             try

@@ -21,6 +21,8 @@ namespace VelriNex.Tests
         /// </summary>
         public static string Plug()
         {
+            // the status polling that an earlier test's module page started ends with that test
+            USB.Controller.getInstance().stopTimer();
             string dir = Path.Combine(Path.GetTempPath(), "lz6test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("HOME", dir);
