@@ -296,7 +296,6 @@ namespace VelriNex.Gui
                         System.Xml.XmlDataDocument xmldoc = new XmlDataDocument(dsInventory);
                         xmldoc.XmlResolver = null;
                         xmldoc.Load(strr);
-                        strr.Close();
                     }
                 }
                 try
@@ -393,7 +392,6 @@ namespace VelriNex.Gui
                         System.Xml.XmlDataDocument xmldoc = new XmlDataDocument(dsInventory);
                         xmldoc.XmlResolver = null;
                         xmldoc.Load(strr);
-                        strr.Close();
                     }
                 }
 
