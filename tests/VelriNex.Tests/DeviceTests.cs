@@ -12,7 +12,8 @@ using Xunit;
 namespace VelriNex.Tests
 {
     /// <summary>
-    /// The unit's jobs over the bulk driver (J3, J4, J9 to J13) and the classes beneath them. The
+    /// The unit's jobs over the bulk driver (device detection, live status, reading, writing,
+    /// resetting and rebooting the unit, rereading motor data) and the classes beneath them. The
     /// program sleeps 5 s before each device job and 5 s per jump of a reboot, so these are slow.
     /// </summary>
     public class DeviceTests

@@ -12,7 +12,8 @@ using Xunit;
 namespace VelriNex.Tests
 {
     /// <summary>
-    /// Browsing the tree and editing the configuration: J2, J5, J6, J7, J8.
+    /// Browsing the tree and editing the configuration: loading and saving .EMK files, copy and
+    /// paste of a motor line, undoing the last changes.
     /// </summary>
     public class EditingTests
     {
