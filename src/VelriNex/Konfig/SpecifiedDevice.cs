@@ -189,28 +189,28 @@ namespace VelriNex.Konfig
         {
             _pool.WaitOne();
             
-            byte[] buffer2 = null;
+            byte[] answer = null;
 
             // timeout is in milliseconds; one millisecond is 10000 ticks, so a timeout of 500
             // gives a deadline 5,000,000 ticks ahead.
-            long den = DateTime.Now.Ticks + timeout * 10000;
+            long deadline = DateTime.Now.Ticks + timeout * 10000;
             SpecifiedOutputReport oOutRep = new SpecifiedOutputReport(this);
             oOutRep.SendData(data);
             try
             {
                 this.Write(oOutRep);
-                while (oInRep == null && DateTime.Now.Ticks < den)
+                while (oInRep == null && DateTime.Now.Ticks < deadline)
                 {
                     Thread.Sleep(5);
                 }
-                while (oInRep != null && oInRep.Buffer == null && DateTime.Now.Ticks < den)
+                while (oInRep != null && oInRep.Buffer == null && DateTime.Now.Ticks < deadline)
                 {
                     Thread.Sleep(5);
                 }
 
 
                 if (oInRep != null)
-                    buffer2 = oInRep.Buffer;
+                    answer = oInRep.Buffer;
 
                 // Clearing the last report ensures the next request waits for a fresh reply
                 // instead of reusing this one.
@@ -221,7 +221,7 @@ namespace VelriNex.Konfig
                 }
                 // Thrown inside the try so the general catch below releases the permit before
                 // rethrowing.
-                if (buffer2 == null)
+                if (answer == null)
                 {
                     throw new Exception("USB Timeout");
                 }
@@ -242,7 +242,7 @@ namespace VelriNex.Konfig
             }
             _pool.Release();
 
-            return buffer2;
+            return answer;
         }
 
         protected override void Dispose(bool bDisposing)
