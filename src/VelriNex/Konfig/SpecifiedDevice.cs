@@ -171,7 +171,7 @@ namespace VelriNex.Konfig
         {
             CPUInfo cpuInfo = new CPUInfo();
             byte[] data = new byte[38];
-            data[1] = 0xAD;
+            data[1] = (byte)VelriNexCommands.CPU_Info;
 
             byte[] buffer = SendDataWithAnswer(data);
             cpuInfo.FlashSize = buffer[4] << 8 | buffer[5];
