@@ -42,27 +42,27 @@ namespace VelriNex.Konfig
         {
             add
             {
-                DataRecievedEventHandler eventHandler;
-                DataRecievedEventHandler eventHandler2 = this.DataRecievedEvent;
+                DataRecievedEventHandler expected;
+                DataRecievedEventHandler current = this.DataRecievedEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataRecievedEventHandler value2 = (DataRecievedEventHandler)Delegate.Combine(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, value2, eventHandler);
+                    expected = current;
+                    DataRecievedEventHandler updated = (DataRecievedEventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
             remove
             {
-                DataRecievedEventHandler eventHandler;
-                DataRecievedEventHandler eventHandler2 = this.DataRecievedEvent;
+                DataRecievedEventHandler expected;
+                DataRecievedEventHandler current = this.DataRecievedEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataRecievedEventHandler value2 = (DataRecievedEventHandler)Delegate.Remove(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, value2, eventHandler);
+                    expected = current;
+                    DataRecievedEventHandler updated = (DataRecievedEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
         }
 
@@ -76,27 +76,27 @@ namespace VelriNex.Konfig
         {
             add
             {
-                DataSendEventHandler eventHandler;
-                DataSendEventHandler eventHandler2 = this.DataSendEvent;
+                DataSendEventHandler expected;
+                DataSendEventHandler current = this.DataSendEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataSendEventHandler value2 = (DataSendEventHandler)Delegate.Combine(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, value2, eventHandler);
+                    expected = current;
+                    DataSendEventHandler updated = (DataSendEventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
             remove
             {
-                DataSendEventHandler eventHandler;
-                DataSendEventHandler eventHandler2 = this.DataSendEvent;
+                DataSendEventHandler expected;
+                DataSendEventHandler current = this.DataSendEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataSendEventHandler value2 = (DataSendEventHandler)Delegate.Remove(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, value2, eventHandler);
+                    expected = current;
+                    DataSendEventHandler updated = (DataSendEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
         }
 
