@@ -617,7 +617,7 @@ namespace VelriNex.Gui
 
         private void DownloadFile(string url,ProgressBar progresbar)
         {
-            back = progresbar;
+            fileProgressBar = progresbar;
             done = false;
             downloader = new VelriNex.Networking.FileDownloader();
             downloader.DownloadCompleted += new EventHandler<FileDownloadCompletedEventArgs>(downloader_DownloadCompleted);
@@ -646,12 +646,12 @@ namespace VelriNex.Gui
 
         private void downloader_DownloadProgressChanged(object sender, FileDownloadProgressChangedEventArgs e)
         {
-            if (back != null)
+            if (fileProgressBar != null)
             {
-                back.Value = e.ProgressPercentage;
+                fileProgressBar.Value = e.ProgressPercentage;
             }
         }
-        ProgressBar back = null;
+        ProgressBar fileProgressBar = null;
         private void button1_Click_1(object sender, EventArgs e)
         {
             gb_fortschritt.Visible = true;
