@@ -723,8 +723,8 @@ namespace VelriNex.Gui
         {
             bool fIsElevated = false;
             SafeTokenHandle hToken = null;
-            int cbTokenIL = 0;
-            IntPtr pTokenIL = IntPtr.Zero;
+            int cbTokenElevation = 0;
+            IntPtr pTokenElevation = IntPtr.Zero;
 
             try
             {
@@ -735,18 +735,18 @@ namespace VelriNex.Gui
                 }
 
                 // Allocate a buffer for the elevation information.
-                cbTokenIL = Marshal.SizeOf(typeof(TOKEN_ELEVATION));
-                pTokenIL = Marshal.AllocHGlobal(cbTokenIL);
-                if (pTokenIL == IntPtr.Zero)
+                cbTokenElevation = Marshal.SizeOf(typeof(TOKEN_ELEVATION));
+                pTokenElevation = Marshal.AllocHGlobal(cbTokenElevation);
+                if (pTokenElevation == IntPtr.Zero)
                 {
                     throw new Win32Exception(Marshal.GetLastWin32Error());
                 }        
                 // Retrieve token elevation information.
-                if (!VelriNex.Helper.NativeMethod.GetTokenInformation(hToken,TOKEN_INFORMATION_CLASS.TokenElevation, pTokenIL, cbTokenIL, out cbTokenIL))
+                if (!VelriNex.Helper.NativeMethod.GetTokenInformation(hToken,TOKEN_INFORMATION_CLASS.TokenElevation, pTokenElevation, cbTokenElevation, out cbTokenElevation))
                 {
                     throw new Win32Exception(Marshal.GetLastWin32Error());
                 }
-                fIsElevated = ((TOKEN_ELEVATION)Marshal.PtrToStructure(pTokenIL, typeof(TOKEN_ELEVATION)))
+                fIsElevated = ((TOKEN_ELEVATION)Marshal.PtrToStructure(pTokenElevation, typeof(TOKEN_ELEVATION)))
                     .TokenIsElevated != 0;
             }
             finally
@@ -757,11 +757,11 @@ namespace VelriNex.Gui
                     hToken.Close();
                     hToken = null;
                 }
-                if (IntPtr.Zero != pTokenIL)
+                if (IntPtr.Zero != pTokenElevation)
                 {
-                    Marshal.FreeHGlobal(pTokenIL);
-                    pTokenIL = IntPtr.Zero;
-                    cbTokenIL = 0;
+                    Marshal.FreeHGlobal(pTokenElevation);
+                    pTokenElevation = IntPtr.Zero;
+                    cbTokenElevation = 0;
                 }
             }
             return fIsElevated;
