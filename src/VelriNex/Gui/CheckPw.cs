@@ -45,7 +45,7 @@ namespace VelriNex.Gui
             string s = tb_Password.Text;
             // Only the first nine characters are returned. A 12-character entry is cut to its
             // first 9 without a warning.
-            if (s.Length > 9) s = s.Substring(0, 9);
+            if (s.Length > SetPw.MaxPwLength) s = s.Substring(0, SetPw.MaxPwLength);
             return s;
         }
         public void adjustCulture(System.Resources.ResourceManager rm, System.Globalization.CultureInfo culture){
