@@ -42,27 +42,27 @@ namespace VelriNex.Konfig
         {
             add
             {
-                DataRecievedEventHandler eventHandler;
-                DataRecievedEventHandler eventHandler2 = this.DataRecievedEvent;
+                DataRecievedEventHandler expected;
+                DataRecievedEventHandler current = this.DataRecievedEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataRecievedEventHandler value2 = (DataRecievedEventHandler)Delegate.Combine(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, value2, eventHandler);
+                    expected = current;
+                    DataRecievedEventHandler updated = (DataRecievedEventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
             remove
             {
-                DataRecievedEventHandler eventHandler;
-                DataRecievedEventHandler eventHandler2 = this.DataRecievedEvent;
+                DataRecievedEventHandler expected;
+                DataRecievedEventHandler current = this.DataRecievedEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataRecievedEventHandler value2 = (DataRecievedEventHandler)Delegate.Remove(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, value2, eventHandler);
+                    expected = current;
+                    DataRecievedEventHandler updated = (DataRecievedEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<DataRecievedEventHandler>(ref this.DataRecievedEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
         }
 
@@ -76,27 +76,27 @@ namespace VelriNex.Konfig
         {
             add
             {
-                DataSendEventHandler eventHandler;
-                DataSendEventHandler eventHandler2 = this.DataSendEvent;
+                DataSendEventHandler expected;
+                DataSendEventHandler current = this.DataSendEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataSendEventHandler value2 = (DataSendEventHandler)Delegate.Combine(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, value2, eventHandler);
+                    expected = current;
+                    DataSendEventHandler updated = (DataSendEventHandler)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
             remove
             {
-                DataSendEventHandler eventHandler;
-                DataSendEventHandler eventHandler2 = this.DataSendEvent;
+                DataSendEventHandler expected;
+                DataSendEventHandler current = this.DataSendEvent;
                 do
                 {
-                    eventHandler = eventHandler2;
-                    DataSendEventHandler value2 = (DataSendEventHandler)Delegate.Remove(eventHandler, value);
-                    eventHandler2 = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, value2, eventHandler);
+                    expected = current;
+                    DataSendEventHandler updated = (DataSendEventHandler)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<DataSendEventHandler>(ref this.DataSendEvent, updated, expected);
                 }
-                while ((object)eventHandler2 != eventHandler);
+                while ((object)current != expected);
             }
         }
 
@@ -171,7 +171,7 @@ namespace VelriNex.Konfig
         {
             CPUInfo cpuInfo = new CPUInfo();
             byte[] data = new byte[38];
-            data[1] = 0xAD;
+            data[1] = (byte)VelriNexCommands.CPU_Info;
 
             byte[] buffer = SendDataWithAnswer(data);
             cpuInfo.FlashSize = buffer[4] << 8 | buffer[5];
@@ -189,28 +189,28 @@ namespace VelriNex.Konfig
         {
             _pool.WaitOne();
             
-            byte[] buffer2 = null;
+            byte[] answer = null;
 
             // timeout is in milliseconds; one millisecond is 10000 ticks, so a timeout of 500
             // gives a deadline 5,000,000 ticks ahead.
-            long den = DateTime.Now.Ticks + timeout * 10000;
+            long deadline = DateTime.Now.Ticks + timeout * 10000;
             SpecifiedOutputReport oOutRep = new SpecifiedOutputReport(this);
             oOutRep.SendData(data);
             try
             {
                 this.Write(oOutRep);
-                while (oInRep == null && DateTime.Now.Ticks < den)
+                while (oInRep == null && DateTime.Now.Ticks < deadline)
                 {
                     Thread.Sleep(5);
                 }
-                while (oInRep != null && oInRep.Buffer == null && DateTime.Now.Ticks < den)
+                while (oInRep != null && oInRep.Buffer == null && DateTime.Now.Ticks < deadline)
                 {
                     Thread.Sleep(5);
                 }
 
 
                 if (oInRep != null)
-                    buffer2 = oInRep.Buffer;
+                    answer = oInRep.Buffer;
 
                 // Clearing the last report ensures the next request waits for a fresh reply
                 // instead of reusing this one.
@@ -221,7 +221,7 @@ namespace VelriNex.Konfig
                 }
                 // Thrown inside the try so the general catch below releases the permit before
                 // rethrowing.
-                if (buffer2 == null)
+                if (answer == null)
                 {
                     throw new Exception("USB Timeout");
                 }
@@ -242,7 +242,7 @@ namespace VelriNex.Konfig
             }
             _pool.Release();
 
-            return buffer2;
+            return answer;
         }
 
         protected override void Dispose(bool bDisposing)
