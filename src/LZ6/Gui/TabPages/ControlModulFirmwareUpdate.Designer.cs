@@ -66,7 +66,7 @@ namespace LZ6.Gui.TabPages
             this.btn_ReadFlash.Text = "Read Flash";
             this.btn_ReadFlash.UseVisualStyleBackColor = true;
             this.btn_ReadFlash.Visible = false;
-            this.btn_ReadFlash.Click += new System.EventHandler(this.button1_Click);
+            this.btn_ReadFlash.Click += new System.EventHandler(this.btn_ReadFlash_Click);
             // 
             // l_FlashStatus
             // 
@@ -161,7 +161,7 @@ namespace LZ6.Gui.TabPages
             this.btn_FlashSearch.Text = "durchsuchen ...";
             this.btn_FlashSearch.UseVisualStyleBackColor = true;
             this.btn_FlashSearch.Visible = false;
-            this.btn_FlashSearch.Click += new System.EventHandler(this.button8_Click);
+            this.btn_FlashSearch.Click += new System.EventHandler(this.btn_FlashSearch_Click);
             // 
             // ControlModulFirmwareUpdate
             // 

@@ -220,7 +220,7 @@ namespace LZ6.Gui.TabPages
             VelriNex.Gui.MainGui.GetMainGui().setStatus("Firmware geflashed");
         }
 
-        private void button8_Click(object sender, EventArgs e)
+        private void btn_FlashSearch_Click(object sender, EventArgs e)
         {
             OpenFileDialog odFileOpen = new OpenFileDialog();
             String savedInit = VelriNex.Properties.Settings.Default.LastFolder;
@@ -253,7 +253,7 @@ namespace LZ6.Gui.TabPages
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_ReadFlash_Click(object sender, EventArgs e)
         {
             VelriNex.Konfig.UsbHidPort port = VelriNex.Konfig.UsbHidPort.getPortInstance();
             if (port.CheckDevicePresent())
