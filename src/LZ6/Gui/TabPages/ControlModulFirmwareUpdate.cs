@@ -119,17 +119,17 @@ namespace LZ6.Gui.TabPages
             return "";
         }
 
-        public String getAditionalInfo(byte[] aa)
+        public String getAditionalInfo(byte[] image)
         {
             // Byte 485 holds two nibbles and byte 484 a third part. For example, 0x21 and 5 give
             // "2.1.5". The array must have at least 488 bytes, or indexing throws.
-            String asss = ((aa[485] & 0xf0) >> 4) + "." + (aa[485] & 0x0f) + "." + aa[484];
+            String info = ((image[485] & 0xf0) >> 4) + "." + (image[485] & 0x0f) + "." + image[484];
             // The date is packed into the 16-bit little-endian word at 486/487: bits 0-4 are the
             // day, bits 5-8 the month, and bits 9-15 are years after 2000. For example, 0x2F and
             // 0x4A give word 0x4A2F, which reads as day 15, month 1, year 2037.
-            asss += "  " + (aa[486] & 0x1f) + "."+ ((aa[486] + (aa[487] << 8)) >> 5 & 0x0f) + "." + ((( aa[487]& 0xfe) >>1)+2000);
+            info += "  " + (image[486] & 0x1f) + "."+ ((image[486] + (image[487] << 8)) >> 5 & 0x0f) + "." + ((( image[487]& 0xfe) >>1)+2000);
            
-            return asss;
+            return info;
         }
 
         public String getAditionalInfo(Stream str)
@@ -144,9 +144,9 @@ namespace LZ6.Gui.TabPages
             Byte aa = (Byte)str.ReadByte();
             str.ReadByte();
             str.ReadByte();
-            String asss = ((aa & 0xf0) >> 4) + "." + (aa & 0x0f) + "." + a;
+            String version = ((aa & 0xf0) >> 4) + "." + (aa & 0x0f) + "." + a;
             str.Position = pos;
-            return asss;
+            return version;
         }
 
         public void adjustCulture(System.Resources.ResourceManager rm, System.Globalization.CultureInfo culture)
