@@ -186,10 +186,7 @@ namespace LZ6.Gui.TabPages
 
         private Stream loadAlt()
         {
-     
-            Stream sout = new FileStream(txt_FlashDatei.Text, FileMode.Open, FileAccess.Read);
-
-            return  sout;
+            return new FileStream(txt_FlashDatei.Text, FileMode.Open, FileAccess.Read);
         }
         private Stream loadNorm()
         {
@@ -272,7 +269,7 @@ namespace LZ6.Gui.TabPages
                     {
                         // Reads from 0x08002000 up to but not including 0x08020000, skipping the 8 KiB
                         // bootloader. That is 0x1E000 bytes in 30720 four-byte requests.
-                        for (UInt32 Addresscounter = (uint)((long)(CORTEX_FLASHSTART + BOOTLOADERSIZE)); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
+                        for (UInt32 Addresscounter = (uint)(CORTEX_FLASHSTART + BOOTLOADERSIZE); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
                         {
                             Byte[] b = new byte[38];
                             b[1] = 213;
