@@ -150,7 +150,7 @@ namespace LZ6.Gui.TabPages
             long t = (long)tmsp;
             // Device time counts seconds since 2009-01-01 00:00, and one second is 10,000,000
             // ticks, so a stamp of 86400 gives 2009-01-02 00:00.
-            t = t * (long)10000000;
+            t = t * TimeSpan.TicksPerSecond;
 
             DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
             DateTime td = new DateTime(start.Ticks + t);
@@ -165,7 +165,7 @@ namespace LZ6.Gui.TabPages
             DateTime start=new DateTime(2009,1,1,0,0,0);
             DateTime cur = new DateTime(System.DateTime.Now.Ticks - start.Ticks);
             long sec = cur.Ticks;
-            sec = sec / 10000000;
+            sec = sec / TimeSpan.TicksPerSecond;
             try
             {
                 DateTime start2 = getTime();
