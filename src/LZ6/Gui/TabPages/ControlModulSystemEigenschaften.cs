@@ -99,8 +99,7 @@ namespace LZ6.Gui.TabPages
 
         public int GetEinfacheStörungsauswertung()
         {
-            int val = 0;
-            return val;
+            return 0;
         }
 
         public void StartWork( )
@@ -147,14 +146,13 @@ namespace LZ6.Gui.TabPages
         private DateTime getTime()
         {
             UInt32 tmsp = Konfiguration.GetTime();
-            long t = (long)tmsp;
+            long t = tmsp;
             // Device time counts seconds since 2009-01-01 00:00, and one second is 10,000,000
             // ticks, so a stamp of 86400 gives 2009-01-02 00:00.
             t = t * TimeSpan.TicksPerSecond;
 
             DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
-            DateTime td = new DateTime(start.Ticks + t);
-            return td;
+            return new DateTime(start.Ticks + t);
         }
 
         private void button1_Click(object sender, EventArgs e)
