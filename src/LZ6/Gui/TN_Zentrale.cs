@@ -14,7 +14,7 @@ namespace LZ6.Gui{
   internal class TN_Zentrale : TN_Base{
     EepromData thisKonf;
     Boolean realdevice;
-    TN_FirmwareUpdate tne_back2 = null;
+    TN_FirmwareUpdate detachedFirmwareNode = null;
     public void SetRealDivece(Boolean isreal){
         realdevice = isreal;
     }
@@ -75,8 +75,8 @@ namespace LZ6.Gui{
             }
         }
         // The firmware node is localized even while it is detached in expert-off mode.
-        if (tne_back2 != null){
-            tne_back2.adjustCulture(rm, culture);
+        if (detachedFirmwareNode != null){
+            detachedFirmwareNode.adjustCulture(rm, culture);
         }
     }
     public ControlModulStatus GetControlModulStatus(){
@@ -84,20 +84,20 @@ namespace LZ6.Gui{
         return (ControlModulStatus)tnm.GetEigenschaften();
     }
     /// <summary>
-    /// Turning the mode off stores the detached firmware node in tne_back2 so turning it on can
-    /// attach it again. While the node is attached, on adds nothing.
+    /// Turning the mode off stores the detached firmware node in detachedFirmwareNode so turning
+    /// it on can attach it again. While the node is attached, on adds nothing.
     /// </summary>
     public void SwitchExpertenModus(Boolean on){
         if (on){
-            if (tne_back2 != null){
-                Nodes[0].Nodes.Add(tne_back2);
-                tne_back2 = null;
+            if (detachedFirmwareNode != null){
+                Nodes[0].Nodes.Add(detachedFirmwareNode);
+                detachedFirmwareNode = null;
             }
         }else{
             if (Nodes[0].Nodes.Count > 1)
             {
-                tne_back2 = (TN_FirmwareUpdate)Nodes[0].Nodes[1];
-                Nodes[0].Nodes.Remove(tne_back2);
+                detachedFirmwareNode = (TN_FirmwareUpdate)Nodes[0].Nodes[1];
+                Nodes[0].Nodes.Remove(detachedFirmwareNode);
             }
         }
     }
