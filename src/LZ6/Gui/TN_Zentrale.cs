@@ -15,7 +15,7 @@ namespace LZ6.Gui{
     EepromData thisKonf;
     Boolean realdevice;
     TN_FirmwareUpdate detachedFirmwareNode = null;
-    public void SetRealDivece(Boolean isreal){
+    public void SetRealDevice(Boolean isreal){
         realdevice = isreal;
     }
     /// <summary>
