@@ -7,7 +7,7 @@ namespace LZ6.Gui.TabPages
 {
     class FirmwareUpdate : TabPage
     {
-        ICulture caller;
+        ICulture cultureTarget;
         UserControl m;
         public FirmwareUpdate(){
             BackColor = SystemColors.Control;
@@ -25,7 +25,7 @@ namespace LZ6.Gui.TabPages
                 Controls.Add(m);
                 // The control has to implement ICulture, otherwise this cast throws. It is kept so
                 // adjustCulture can pass the culture on.
-                caller = (ICulture)m;
+                cultureTarget = (ICulture)m;
             }
         }
         public void adjustCulture(ResourceManager rm, CultureInfo culture){
@@ -33,8 +33,8 @@ namespace LZ6.Gui.TabPages
             if (rm.GetString(@"TabPages.FirmwareUpdate.Text", culture) != null) {
                 Text = rm.GetString(@"TabPages.FirmwareUpdate.Text", culture);
             }
-            if (caller != null) {
-                caller.adjustCulture(rm, culture);
+            if (cultureTarget != null) {
+                cultureTarget.adjustCulture(rm, culture);
             }
         }
         public UserControl GetControl(){

@@ -7,7 +7,7 @@ namespace LZ6.Gui.TabPages
 {
     class Status : TabPage
     {
-        ICulture caller;
+        ICulture cultureTarget;
         UserControl m;
 
         internal Status(bool small)
@@ -30,14 +30,14 @@ namespace LZ6.Gui.TabPages
                 AutoScroll = true;
                 this.Controls.Add(m);
                 // The hosted control must implement ICulture, otherwise this cast throws.
-                caller = (ICulture)m;
+                cultureTarget = (ICulture)m;
             }
         }
 
         public void adjustCulture(System.Resources.ResourceManager rm, CultureInfo culture)
         {
-            if (caller != null)
-                caller.adjustCulture(rm, culture);
+            if (cultureTarget != null)
+                cultureTarget.adjustCulture(rm, culture);
             // The tab title is changed only when the resource manager has a localized entry,
             // otherwise "Status" stays.
             if (rm.GetString("TabPages.Status.Text", culture) != null)
