@@ -256,15 +256,15 @@ namespace LZ6.Gui.TabPages
             if (port.CheckDevicePresent())
             {
                 Application.DoEvents();
-                SaveFileDialog odFileOpen = new SaveFileDialog ();
-                odFileOpen.Title = "flashdump";
-                odFileOpen.Filter = "flashdunp (*.bin)|*.bin";
-                odFileOpen.Filter += "|alle Dateien (*.*)|*.*";
-                odFileOpen.InitialDirectory = LZ6.Helper.Path.GetMyDocumentsAppFolder();
-                odFileOpen.DefaultExt = "bin";
-                if (odFileOpen.ShowDialog() == DialogResult.OK)
+                SaveFileDialog saveDialog = new SaveFileDialog ();
+                saveDialog.Title = "flashdump";
+                saveDialog.Filter = "flashdunp (*.bin)|*.bin";
+                saveDialog.Filter += "|alle Dateien (*.*)|*.*";
+                saveDialog.InitialDirectory = LZ6.Helper.Path.GetMyDocumentsAppFolder();
+                saveDialog.DefaultExt = "bin";
+                if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    Stream st = new FileStream(odFileOpen.FileName, FileMode.Create, FileAccess.ReadWrite);
+                    Stream st = new FileStream(saveDialog.FileName, FileMode.Create, FileAccess.ReadWrite);
                     try
                     {
                         // Reads from 0x08002000 up to but not including 0x08020000, skipping the 8 KiB
