@@ -119,17 +119,17 @@ namespace LZ6.Gui.TabPages
             return "";
         }
 
-        public String getAditionalInfo(byte[] aa)
+        public String getAditionalInfo(byte[] image)
         {
             // Byte 485 holds two nibbles and byte 484 a third part. For example, 0x21 and 5 give
             // "2.1.5". The array must have at least 488 bytes, or indexing throws.
-            String asss = ((aa[485] & 0xf0) >> 4) + "." + (aa[485] & 0x0f) + "." + aa[484];
+            String info = ((image[485] & 0xf0) >> 4) + "." + (image[485] & 0x0f) + "." + image[484];
             // The date is packed into the 16-bit little-endian word at 486/487: bits 0-4 are the
             // day, bits 5-8 the month, and bits 9-15 are years after 2000. For example, 0x2F and
             // 0x4A give word 0x4A2F, which reads as day 15, month 1, year 2037.
-            asss += "  " + (aa[486] & 0x1f) + "."+ ((aa[486] + (aa[487] << 8)) >> 5 & 0x0f) + "." + ((( aa[487]& 0xfe) >>1)+2000);
+            info += "  " + (image[486] & 0x1f) + "."+ ((image[486] + (image[487] << 8)) >> 5 & 0x0f) + "." + ((( image[487]& 0xfe) >>1)+2000);
            
-            return asss;
+            return info;
         }
 
         public String getAditionalInfo(Stream str)
@@ -144,9 +144,9 @@ namespace LZ6.Gui.TabPages
             Byte aa = (Byte)str.ReadByte();
             str.ReadByte();
             str.ReadByte();
-            String asss = ((aa & 0xf0) >> 4) + "." + (aa & 0x0f) + "." + a;
+            String version = ((aa & 0xf0) >> 4) + "." + (aa & 0x0f) + "." + a;
             str.Position = pos;
-            return asss;
+            return version;
         }
 
         public void adjustCulture(System.Resources.ResourceManager rm, System.Globalization.CultureInfo culture)
@@ -186,10 +186,7 @@ namespace LZ6.Gui.TabPages
 
         private Stream loadAlt()
         {
-     
-            Stream sout = new FileStream(txt_FlashDatei.Text, FileMode.Open, FileAccess.Read);
-
-            return  sout;
+            return new FileStream(txt_FlashDatei.Text, FileMode.Open, FileAccess.Read);
         }
         private Stream loadNorm()
         {
@@ -220,7 +217,7 @@ namespace LZ6.Gui.TabPages
             VelriNex.Gui.MainGui.GetMainGui().setStatus("Firmware geflashed");
         }
 
-        private void button8_Click(object sender, EventArgs e)
+        private void btn_FlashSearch_Click(object sender, EventArgs e)
         {
             OpenFileDialog odFileOpen = new OpenFileDialog();
             String savedInit = VelriNex.Properties.Settings.Default.LastFolder;
@@ -253,29 +250,29 @@ namespace LZ6.Gui.TabPages
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_ReadFlash_Click(object sender, EventArgs e)
         {
             VelriNex.Konfig.UsbHidPort port = VelriNex.Konfig.UsbHidPort.getPortInstance();
             if (port.CheckDevicePresent())
             {
                 Application.DoEvents();
-                SaveFileDialog odFileOpen = new SaveFileDialog ();
-                odFileOpen.Title = "flashdump";
-                odFileOpen.Filter = "flashdunp (*.bin)|*.bin";
-                odFileOpen.Filter += "|alle Dateien (*.*)|*.*";
-                odFileOpen.InitialDirectory = LZ6.Helper.Path.GetMyDocumentsAppFolder();
-                odFileOpen.DefaultExt = "bin";
-                if (odFileOpen.ShowDialog() == DialogResult.OK)
+                SaveFileDialog saveDialog = new SaveFileDialog ();
+                saveDialog.Title = "flashdump";
+                saveDialog.Filter = "flashdunp (*.bin)|*.bin";
+                saveDialog.Filter += "|alle Dateien (*.*)|*.*";
+                saveDialog.InitialDirectory = LZ6.Helper.Path.GetMyDocumentsAppFolder();
+                saveDialog.DefaultExt = "bin";
+                if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    Stream st = new FileStream(odFileOpen.FileName, FileMode.Create, FileAccess.ReadWrite);
+                    Stream st = new FileStream(saveDialog.FileName, FileMode.Create, FileAccess.ReadWrite);
                     try
                     {
                         // Reads from 0x08002000 up to but not including 0x08020000, skipping the 8 KiB
                         // bootloader. That is 0x1E000 bytes in 30720 four-byte requests.
-                        for (UInt32 Addresscounter = (uint)((long)(CORTEX_FLASHSTART + BOOTLOADERSIZE)); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
+                        for (UInt32 Addresscounter = (uint)(CORTEX_FLASHSTART + BOOTLOADERSIZE); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
                         {
                             Byte[] b = new byte[38];
-                            b[1] = 213;
+                            b[1] = (byte)USB.Commands.ReadFlash;
                             b[2] = 0;
                             b[3] = 0;
                             b[4] = 0;
