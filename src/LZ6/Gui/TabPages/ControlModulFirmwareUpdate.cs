@@ -272,7 +272,7 @@ namespace LZ6.Gui.TabPages
                         for (UInt32 Addresscounter = (uint)(CORTEX_FLASHSTART + BOOTLOADERSIZE); Addresscounter < (CORTEX_FLASHSTART + CORTEX_FLASHSIZE); Addresscounter += 4)
                         {
                             Byte[] b = new byte[38];
-                            b[1] = (byte)USB.Commands.ReadFlash;
+                            b[1] = (byte)VelriNex.Konfig.VelriNexCommands.ReadFlash;
                             b[2] = 0;
                             b[3] = 0;
                             b[4] = 0;
