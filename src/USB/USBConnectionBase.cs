@@ -22,7 +22,7 @@ namespace USB
         private const int TRACELOG_SIZE = (TRACELOG_ENTRIES * TRACELOG_ENTRYSIZE);
 
         private uint m_canid;
-        private bool _lock = false;
+        private bool _deviceBusy = false;
 
         private StatusData lastStatus;
         private static uint CORTEX_FLASHSIZE = 0x40000; // von stellantrieb
@@ -937,7 +937,7 @@ namespace USB
         {
             // While flashing or rebooting this returns the last decoded status, which is null if
             // none has been read yet.
-            if (_lock) {
+            if (_deviceBusy) {
                 return lastStatus;
             }
             StatusData r = new StatusData();
@@ -1034,7 +1034,7 @@ namespace USB
         public HardwareInfo getHardwareInfo()
         {
             // Returns null while flashing or rebooting. The data is read from module 0.
-            if (_lock) {
+            if (_deviceBusy) {
                 return null;
             }
             HardwareInfo r = new HardwareInfo();
@@ -1186,10 +1186,10 @@ namespace USB
 
         public void flashFirmware(string filename)
         {
-            // While _lock is true, readStatusData returns the cached status and getHardwareInfo
+            // While _deviceBusy is true, readStatusData returns the cached status and getHardwareInfo
             // returns null, so polling does not hit the device during the update. It is set back
             // to false when the method ends, also when it fails.
-            _lock = true;
+            _deviceBusy = true;
             try
             {
                 ELF<uint> elf = ELFSharp.ELF.ELFReader.Load<uint>(filename);
@@ -1321,7 +1321,7 @@ namespace USB
             }
             finally
             {
-                _lock = false;
+                _deviceBusy = false;
             }
         }
 
@@ -1349,10 +1349,10 @@ namespace USB
 
             if (ProgessChange != null)
                 ProgessChange(10, Tools.loc("Message.StartingReboot"));
-            // Saves _lock so that a reboot started from flashFirmware keeps it true on every
+            // Saves _deviceBusy so that a reboot started from flashFirmware keeps it true on every
             // return path here.
-            bool bBoolStatus = _lock;
-            _lock = true;
+            bool bBoolStatus = _deviceBusy;
+            _deviceBusy = true;
 
             if (USBConnectionStates.Connection_OK != USBOK())
             {
@@ -1362,7 +1362,7 @@ namespace USB
             if (USBConnectionStates.Connection_OK != USBOK())
             {
                 MessageBox.Show("No Connection");
-                _lock = bBoolStatus;
+                _deviceBusy = bBoolStatus;
                 return;// did not work ..
             }
             if (ProgessChange != null)
@@ -1382,13 +1382,13 @@ namespace USB
                     if (ProgessChange != null)
                         ProgessChange(0, Tools.loc("Message.RebootingFinished"));
                     log.Debug("Rebooting finished after " + i + "loops");
-                    _lock = bBoolStatus;
+                    _deviceBusy = bBoolStatus;
                     return;
                 } // have to wait for controller to set mode
                 _jumpToBootLoader();
                 System.Threading.Thread.Sleep(1000);
             }
-            _lock = bBoolStatus;
+            _deviceBusy = bBoolStatus;
         }
 
         /// <summary>
