@@ -1351,7 +1351,7 @@ namespace USB
                 ProgessChange(10, Tools.loc("Message.StartingReboot"));
             // Saves _deviceBusy so that a reboot started from flashFirmware keeps it true on every
             // return path here.
-            bool bBoolStatus = _deviceBusy;
+            bool wasBusy = _deviceBusy;
             _deviceBusy = true;
 
             if (USBConnectionStates.Connection_OK != USBOK())
@@ -1362,7 +1362,7 @@ namespace USB
             if (USBConnectionStates.Connection_OK != USBOK())
             {
                 MessageBox.Show("No Connection");
-                _deviceBusy = bBoolStatus;
+                _deviceBusy = wasBusy;
                 return;// did not work ..
             }
             if (ProgessChange != null)
@@ -1382,13 +1382,13 @@ namespace USB
                     if (ProgessChange != null)
                         ProgessChange(0, Tools.loc("Message.RebootingFinished"));
                     log.Debug("Rebooting finished after " + i + "loops");
-                    _deviceBusy = bBoolStatus;
+                    _deviceBusy = wasBusy;
                     return;
                 } // have to wait for controller to set mode
                 _jumpToBootLoader();
                 System.Threading.Thread.Sleep(1000);
             }
-            _deviceBusy = bBoolStatus;
+            _deviceBusy = wasBusy;
         }
 
         /// <summary>
