@@ -280,9 +280,9 @@ namespace USB
             
             DeviceNr = DeviceID;
             setLock();
-            IntPtr test = USBBULK_OpenEx(DeviceID);
+            IntPtr handle = USBBULK_OpenEx(DeviceID);
             releaseLock();
-            if (test == IntPtr.Zero || (int)test == 0)
+            if (handle == IntPtr.Zero || (int)handle == 0)
             {
                 log.Error("Reconnect - Unable to connect to USB BULK device");
                 throw new Exception("Unable to connect to USB BULK device");
@@ -307,8 +307,8 @@ namespace USB
             // close before. in case the old one wasnt closed properly
             USBBULK_CloseEx(DeviceNr);
 
-            IntPtr test = USBBULK_OpenEx(DeviceID);
-            if (test == IntPtr.Zero || (int)test == 0)
+            IntPtr handle = USBBULK_OpenEx(DeviceID);
+            if (handle == IntPtr.Zero || (int)handle == 0)
             {
                 throw new Exception("Unable to connect to USB BULK device");
             }
