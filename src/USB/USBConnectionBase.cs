@@ -1204,10 +1204,10 @@ namespace USB
                 get_cminfo(dat, 0);
                 // Flash size comes from bytes 3 and 4 of the cminfo block, big-endian, in KB. For
                 // example, 0x01 0x00 gives 256 KB = 0x40000, so the stop address is 0x08040000.
-                uint s = ((uint)dat[3] << 8) + (uint)dat[4];
-                s *= 1024; // StellantriebFlashSize
+                uint flashSize = ((uint)dat[3] << 8) + (uint)dat[4];
+                flashSize *= 1024; // StellantriebFlashSize
 
-                uint flash_stop_addr = s + CORTEX_FLASHSTART;
+                uint flash_stop_addr = flashSize + CORTEX_FLASHSTART;
 
                 // The flash size is read before this call, while the device still answers in its
                 // current mode.
@@ -1244,30 +1244,30 @@ namespace USB
                     ProgessChange(30, Tools.loc("Message.FlashingFirmware"));
                 var firstMapping = elf.Segments.FirstOrDefault(x => x.PhysicalAddress != FLASH_START_ADDRESS && x.PhysicalAddress <= CORTEX_FLASHSIZE);
                // add segments which correspond to flashstart or inside
-                var stuff = elf.Segments.Where(x => x.Type == SegmentType.Load && x.PhysicalAddress >= FLASH_START_ADDRESS && x.PhysicalAddress < flash_stop_addr);
+                var loadSegments = elf.Segments.Where(x => x.Type == SegmentType.Load && x.PhysicalAddress >= FLASH_START_ADDRESS && x.PhysicalAddress < flash_stop_addr);
                 // Takes every loadable segment whose physical address lies in the flash from
                 // FLASH_START_ADDRESS up to the stop address.
-                seglist.AddRange(stuff);
+                seglist.AddRange(loadSegments);
 
             
                 UInt32 wrptr = 0;
-                UInt32 tmpdat = 0;
-                UInt32 tmp = 0;
+                UInt32 shiftedByte = 0;
+                UInt32 word = 0;
                 UInt32 myAddress = FLASH_START_ADDRESS;
-                UInt32 wc = 0;
-                byte[] ot;
+                UInt32 wordBytes = 0;
+                byte[] contents;
                 // Segments are written back to back from FLASH_START_ADDRESS. myAddress only ever
                 // grows by 4 per word and never takes a segment's own physical address.
                 foreach (var segment in seglist)
                 {
-                    ot = segment.GetFileContents();
+                    contents = segment.GetFileContents();
                     for (int i = 0; i < segment.FileSize; i++)
                     {
                         // Builds each 32-bit flash word little-endian. Every byte goes into the top
                         // byte, and the partial word shifts right 8 after the first three. For
                         // example, bytes 0x11, 0x22, 0x33, 0x44 become 0x44332211.
-                        tmpdat = (UInt32)((Int32)ot[i] << 24);
-                        tmp |= tmpdat;
+                        shiftedByte = (UInt32)((Int32)contents[i] << 24);
+                        word |= shiftedByte;
                         // progress, sometimes the memory section is > 1Mb.
                         // just be lazy about the percentage. doesnt matter.
 
@@ -1281,28 +1281,28 @@ namespace USB
                                 ProgessChange((int)(40 + ((((double)i) / ((double)segment.FileSize)) * 45)), Tools.loc("Message.FlashingFirmware"));
                         }
 
-                        // A word is sent only after four bytes. wc and tmp are not reset per segment,
+                        // A word is sent only after four bytes. wordBytes and word are not reset per segment,
                         // so bytes left over from a segment whose size is not a multiple of 4 are
                         // joined with the first bytes of the next segment.
-                        if (++wc == 4)
+                        if (++wordBytes == 4)
                         {
-                            wc = 0;
-                            log.Debug("Flashing " + i + "/" + segment.FileSize + ":" + myAddress + ":" + tmp);
-                            if (SendCommand(Commands.WriteFlash, myAddress, out tmp) > 0)
+                            wordBytes = 0;
+                            log.Debug("Flashing " + i + "/" + segment.FileSize + ":" + myAddress + ":" + word);
+                            if (SendCommand(Commands.WriteFlash, myAddress, out word) > 0)
                             {
                                 log.Error("Flashing " + i + "/" + segment.FileSize + " failed");
                                 MessageBox.Show("Exception while flashing Firmware");
                                 // bad exit ..
                                 return;
                             }
-                            // tmp was handed to SendCommand as an out argument, so it must be cleared
+                            // word was handed to SendCommand as an out argument, so it must be cleared
                             // before the next word is assembled.
-                            tmp = 0;
+                            word = 0;
                             myAddress += 4;
                         }
                         else
                         {
-                            tmp = tmp >> 8;
+                            word = word >> 8;
                         }
                         wrptr++;
                     }
