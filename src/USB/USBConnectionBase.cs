@@ -823,22 +823,22 @@ namespace USB
         /// </summary>
         private TasterPosition getTasterPosition(byte val, Boolean first)
         {
-            TasterPosition p1 = TasterPosition.T_AUS;
+            TasterPosition position = TasterPosition.T_AUS;
             if (first)
             {
                 switch (val & 0x03)
                 {
                     case 3:
-                        p1 = TasterPosition.T_STOP;
+                        position = TasterPosition.T_STOP;
                         break;
                     case 2:
-                        p1 = TasterPosition.T_AUF;
+                        position = TasterPosition.T_AUF;
                         break;
                     case 1:
-                        p1 = TasterPosition.T_ZU;
+                        position = TasterPosition.T_ZU;
                         break;
                     default:
-                        p1 = TasterPosition.T_AUS;
+                        position = TasterPosition.T_AUS;
                         break;
                 }
             }
@@ -849,26 +849,26 @@ namespace USB
                 switch (val & 0x0c)
                 {
                     case 8:
-                        p1 = TasterPosition.T_AUF;
+                        position = TasterPosition.T_AUF;
                         break;
                     case 4:
-                        p1 = TasterPosition.T_ZU;
+                        position = TasterPosition.T_ZU;
                         break;
                     case 12:
-                        p1 = TasterPosition.T_STOP;
+                        position = TasterPosition.T_STOP;
                         break;
                     default:
-                        p1 = TasterPosition.T_AUS;
+                        position = TasterPosition.T_AUS;
                         break;
                 }
             }
-            return p1;
+            return position;
         }
 
         private String getSimpleTasterString(byte val, Boolean first, System.Globalization.CultureInfo culture)
         {
-            TasterPosition p1 = this.getTasterPosition(val, first);
-            return getTasterPosistionString(p1, culture);
+            TasterPosition position = this.getTasterPosition(val, first);
+            return getTasterPosistionString(position, culture);
         }
 
         public enum TasterPosition
@@ -894,9 +894,9 @@ namespace USB
             public TasterPosition p2 = TasterPosition.T_AUS;
         };
 
-        private string getTasterPosistionString(TasterPosition p1, System.Globalization.CultureInfo culture)
+        private string getTasterPosistionString(TasterPosition position, System.Globalization.CultureInfo culture)
         {
-                return Tools.getLocalizedString("Tasterposition." + p1);
+                return Tools.getLocalizedString("Tasterposition." + position);
         }
 
         private String getTasterString(Taster t1, String s1, String s2, System.Globalization.CultureInfo culture)
