@@ -868,7 +868,7 @@ namespace USB
         private String getSimpleTasterString(byte val, Boolean first, System.Globalization.CultureInfo culture)
         {
             TasterPosition position = this.getTasterPosition(val, first);
-            return getTasterPosistionString(position, culture);
+            return getTasterPositionString(position, culture);
         }
 
         public enum TasterPosition
@@ -894,7 +894,7 @@ namespace USB
             public TasterPosition p2 = TasterPosition.T_AUS;
         };
 
-        private string getTasterPosistionString(TasterPosition position, System.Globalization.CultureInfo culture)
+        private string getTasterPositionString(TasterPosition position, System.Globalization.CultureInfo culture)
         {
                 return Tools.getLocalizedString("Tasterposition." + position);
         }
@@ -903,7 +903,7 @@ namespace USB
         {
             string s;
 
-            s = "X" + s1 + "_" + getTasterPosistionString(t1.p1, culture) + " | X" + s2 + "_" + getTasterPosistionString(t1.p2, culture);
+            s = "X" + s1 + "_" + getTasterPositionString(t1.p1, culture) + " | X" + s2 + "_" + getTasterPositionString(t1.p2, culture);
             return s;
         }
 
@@ -977,8 +977,8 @@ namespace USB
             r.sLinie5 = getSimpleTasterString((byte)((val & 0xf00) >> 8), true, culture);
             r.sLinie6 = getSimpleTasterString((byte)((val & 0xf00) >> 8), false, culture);
             // Bit 14 is rain and bit 15 is wind. Bits 12-13 are not decoded.
-            r.sZustandRegen = getTasterPosistionString((val & 0x4000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
-            r.sZustandWind = getTasterPosistionString((val & 0x8000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sZustandRegen = getTasterPositionString((val & 0x4000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sZustandWind = getTasterPositionString((val & 0x8000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
 
             // The wind speed byte is in tenths of m/s. For example, 37 gives "3.7 m/s".
             r.sWindgeschwindigkeit = string.Format("{0:d}.{1:d} m/s", data[4] / 10, data[4] % 10);
@@ -1006,9 +1006,9 @@ namespace USB
             val = (UInt16)(data[9] << 8);
             val |= data[10];
             // Bit 0 is the summary fault, bit 1 the bus and bit 2 undervoltage.
-            r.sSammelstoerung = getTasterPosistionString((val & 0x01) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
-            r.sUnterspannung = getTasterPosistionString((val & 0x04) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
-            r.sBus = getTasterPosistionString((val & 0x02) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sSammelstoerung = getTasterPositionString((val & 0x01) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sUnterspannung = getTasterPositionString((val & 0x04) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sBus = getTasterPositionString((val & 0x02) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
             String linien = "";
             // Mask 0x01F8 covers exactly bits 3 to 8, which are the communication faults of lines
             // L1 to L6.
@@ -1023,7 +1023,7 @@ namespace USB
             }
             else
             {
-                linien = getTasterPosistionString(TasterPosition.T_AUS, culture);
+                linien = getTasterPositionString(TasterPosition.T_AUS, culture);
             }
             r.sKommunikationLK3 = linien;
             log.Debug("readStatusData returns:" + r.ToString());
