@@ -899,18 +899,18 @@ namespace USB
                 return Tools.getLocalizedString("Tasterposition." + position);
         }
 
-        private String getTasterString(Taster t1, String s1, String s2, System.Globalization.CultureInfo culture)
+        private String getTasterString(Taster taster, String terminal1, String terminal2, System.Globalization.CultureInfo culture)
         {
             string s;
 
-            s = "X" + s1 + "_" + getTasterPositionString(t1.p1, culture) + " | X" + s2 + "_" + getTasterPositionString(t1.p2, culture);
+            s = "X" + terminal1 + "_" + getTasterPositionString(taster.p1, culture) + " | X" + terminal2 + "_" + getTasterPositionString(taster.p2, culture);
             return s;
         }
 
-        private String getTasterString(byte adr, String s1, String s2, System.Globalization.CultureInfo culture)
+        private String getTasterString(byte val, String terminal1, String terminal2, System.Globalization.CultureInfo culture)
         {
-            Taster t1 = getTaster(adr);
-            return getTasterString(t1, s1, s2, culture);
+            Taster taster = getTaster(val);
+            return getTasterString(taster, terminal1, terminal2, culture);
         }
 
         public void rereadMotorData(byte line)
