@@ -1125,7 +1125,7 @@ namespace USB
             return res;
         }
 
-        private uint lz6_pos_it(byte idx, byte m_stroke, byte m_speed)
+        private uint lz6_pos_it(byte idx, byte stroke, byte speed)
         {
             uint res = 0;
             byte[] tx = new byte[9];
@@ -1135,8 +1135,8 @@ namespace USB
             tx[1] = (byte)LZ6CTRL_Nachrichten.LZ6CTRL_NCH;
             tx[2] = (byte)LZ6CTRL_Commands.LZ6CTRL_SET_POS_SPEED;
             tx[3] = (byte)idx;
-            tx[4] = (byte)m_stroke;
-            tx[5] = (byte)m_speed;
+            tx[4] = (byte)stroke;
+            tx[5] = (byte)speed;
             res = _gencommand(tx, 9, rx, 8);
             return res;
         }
