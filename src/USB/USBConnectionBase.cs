@@ -342,7 +342,7 @@ namespace USB
         {
             // 1 means connected, 255 means USB up but CAN down, and every other value counts as a
             // USB error.
-            int retval = (int)USBBULK_Status();
+            int retval = USBBULK_Status();
 
             switch (retval)
             {
@@ -1118,7 +1118,7 @@ namespace USB
             tx[0] = (byte)m_canid;
             tx[1] = (byte)LZ6CTRL_Nachrichten.LZ6CTRL_NCH;
             tx[2] = (byte)cmd;
-            tx[3] = (byte)idx;
+            tx[3] = idx;
             tx[4] = 0x00;
             tx[5] = 0x01;
             res = _gencommand(tx, 9, rx, 8);
@@ -1134,9 +1134,9 @@ namespace USB
             tx[0] = (byte)m_canid;
             tx[1] = (byte)LZ6CTRL_Nachrichten.LZ6CTRL_NCH;
             tx[2] = (byte)LZ6CTRL_Commands.LZ6CTRL_SET_POS_SPEED;
-            tx[3] = (byte)idx;
-            tx[4] = (byte)stroke;
-            tx[5] = (byte)speed;
+            tx[3] = idx;
+            tx[4] = stroke;
+            tx[5] = speed;
             res = _gencommand(tx, 9, rx, 8);
             return res;
         }
@@ -1266,7 +1266,7 @@ namespace USB
                         // Builds each 32-bit flash word little-endian. Every byte goes into the top
                         // byte, and the partial word shifts right 8 after the first three. For
                         // example, bytes 0x11, 0x22, 0x33, 0x44 become 0x44332211.
-                        shiftedByte = (UInt32)((Int32)contents[i] << 24);
+                        shiftedByte = (UInt32)(contents[i] << 24);
                         word |= shiftedByte;
                         // progress, sometimes the memory section is > 1Mb.
                         // just be lazy about the percentage. doesnt matter.

@@ -29,8 +29,8 @@ namespace USB
         /// </summary>
         public DateTime GetDateTime()
         {
-            long t = (long)timestamp;
-            t = t * (long)10000000;
+            long t = timestamp;
+            t = t * 10000000;
             DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
             DateTime td = new DateTime(start.Ticks + t);
             if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(td))
