@@ -361,7 +361,7 @@ namespace USB
         {
             usb = null;
             setLock();
-            IntPtr test = (IntPtr)USBBULK_CloseEx(DeviceNr);
+            USBBULK_CloseEx(DeviceNr);
             releaseLock();
         }
 
@@ -369,7 +369,7 @@ namespace USB
         {
             usb = null;
             setLock();
-            IntPtr test = (IntPtr)USBBULK_CloseEx(DeviceNr);
+            USBBULK_CloseEx(DeviceNr);
             releaseLock();
         }
 
@@ -603,7 +603,7 @@ namespace USB
                 IntPtr ptr = Marshal.AllocHGlobal(mysize);
                 myNFO = new NFO();
                 Marshal.StructureToPtr(myNFO, ptr, false);
-                uint myCommandStatus = _get_FC17_info((byte)DeviceNr, ptr, IomId);
+                _get_FC17_info((byte)DeviceNr, ptr, IomId);
 
                 myNFO = (USB.USBConnectionBase.NFO)Marshal.PtrToStructure(ptr, typeof(USB.USBConnectionBase.NFO));
                 Marshal.FreeHGlobal(ptr);
@@ -867,8 +867,7 @@ namespace USB
 
         private String getSimpleTasterString(byte val, Boolean first, System.Globalization.CultureInfo culture)
         {
-            TasterPosition position = this.getTasterPosition(val, first);
-            return getTasterPositionString(position, culture);
+            return getTasterPositionString(this.getTasterPosition(val, first), culture);
         }
 
         public enum TasterPosition
@@ -901,10 +900,7 @@ namespace USB
 
         private String getTasterString(Taster taster, String terminal1, String terminal2, System.Globalization.CultureInfo culture)
         {
-            string s;
-
-            s = "X" + terminal1 + "_" + getTasterPositionString(taster.p1, culture) + " | X" + terminal2 + "_" + getTasterPositionString(taster.p2, culture);
-            return s;
+            return "X" + terminal1 + "_" + getTasterPositionString(taster.p1, culture) + " | X" + terminal2 + "_" + getTasterPositionString(taster.p2, culture);
         }
 
         private String getTasterString(byte val, String terminal1, String terminal2, System.Globalization.CultureInfo culture)
@@ -922,7 +918,7 @@ namespace USB
                 {
                     internalReconnect(DeviceNr);
                 }
-                uint result = _reread_motinfo(line, (byte)m_canid);
+                _reread_motinfo(line, (byte)m_canid);
             }
             catch (Exception e)
             {
@@ -1111,7 +1107,6 @@ namespace USB
         /// </summary>
         private uint lz6_switch_it(byte idx, LZ6CTRL_Commands cmd)
         {
-            uint res = 0;
             byte[] tx = new byte[9];
             byte[] rx = new byte[8];
 
@@ -1121,13 +1116,11 @@ namespace USB
             tx[3] = idx;
             tx[4] = 0x00;
             tx[5] = 0x01;
-            res = _gencommand(tx, 9, rx, 8);
-            return res;
+            return _gencommand(tx, 9, rx, 8);
         }
 
         private uint lz6_pos_it(byte idx, byte stroke, byte speed)
         {
-            uint res = 0;
             byte[] tx = new byte[9];
             byte[] rx = new byte[8];
 
@@ -1137,8 +1130,7 @@ namespace USB
             tx[3] = idx;
             tx[4] = stroke;
             tx[5] = speed;
-            res = _gencommand(tx, 9, rx, 8);
-            return res;
+            return _gencommand(tx, 9, rx, 8);
         }
 
         private LZ6Data lz6ReadData()
