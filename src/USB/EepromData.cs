@@ -138,14 +138,14 @@ namespace USB{
 		/*
 		 * ebensoabgeschottet wie getMotorData
 		 */
-		public void setMotorData(int line, MotorData result) {
+		public void setMotorData(int line, MotorData motorData) {
 			// Same word and bit layout as getMotorData, so line must be 1 to 6.
-			dat.data[ 2 + line] = result.MOTSWOFFTIME;
-			dat.data[ 8 + line] = result.LZMSTOPTIME;
-			dat.data[14 + line] = result.AUTOCLOSETIME;
-			setBitValue(15 + line, result.STARTSTOP);
-			setBitValue(23 + line, result.USE_LK3);
-			setBitValue(39 + line, result.VENT_DISABLE);
+			dat.data[ 2 + line] = motorData.MOTSWOFFTIME;
+			dat.data[ 8 + line] = motorData.LZMSTOPTIME;
+			dat.data[14 + line] = motorData.AUTOCLOSETIME;
+			setBitValue(15 + line, motorData.STARTSTOP);
+			setBitValue(23 + line, motorData.USE_LK3);
+			setBitValue(39 + line, motorData.VENT_DISABLE);
 		}//end setMotorData
 		
 		
