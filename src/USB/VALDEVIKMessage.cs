@@ -7,10 +7,10 @@ namespace USB
         uint timestamp;
         String msg;
 
-        public VALDEVIKMessage( String str, uint tmp )
+        public VALDEVIKMessage( String str, uint tstamp )
         {
             msg = str;
-            timestamp = tmp;
+            timestamp = tstamp;
         }
 
         public String getMessage( )
