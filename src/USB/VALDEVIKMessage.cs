@@ -30,7 +30,7 @@ namespace USB
         public DateTime GetDateTime()
         {
             long t = timestamp;
-            t = t * 10000000;
+            t = t * TimeSpan.TicksPerSecond;
             DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
             DateTime td = new DateTime(start.Ticks + t);
             if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(td))
