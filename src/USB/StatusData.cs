@@ -47,11 +47,11 @@ namespace USB{
         /// Two snapshots count as equal only when their rendered strings match; null gives false.
         /// This lowercase method does not override object.Equals.
         /// </summary>
-        public bool equals(StatusData d1) {
-            if(d1 == null) {
+        public bool equals(StatusData other) {
+            if(other == null) {
                 return false;
             }
-            return ToString().Equals(d1.ToString());
+            return ToString().Equals(other.ToString());
         }
     }
 }
