@@ -22,7 +22,7 @@ namespace USB
         private const int TRACELOG_SIZE = (TRACELOG_ENTRIES * TRACELOG_ENTRYSIZE);
 
         private uint m_canid;
-        private bool _lock = false;
+        private bool _deviceBusy = false;
 
         private StatusData lastStatus;
         private static uint CORTEX_FLASHSIZE = 0x40000; // von stellantrieb
@@ -280,9 +280,9 @@ namespace USB
             
             DeviceNr = DeviceID;
             setLock();
-            IntPtr test = USBBULK_OpenEx(DeviceID);
+            IntPtr handle = USBBULK_OpenEx(DeviceID);
             releaseLock();
-            if (test == IntPtr.Zero || (int)test == 0)
+            if (handle == IntPtr.Zero || (int)handle == 0)
             {
                 log.Error("Reconnect - Unable to connect to USB BULK device");
                 throw new Exception("Unable to connect to USB BULK device");
@@ -307,8 +307,8 @@ namespace USB
             // close before. in case the old one wasnt closed properly
             USBBULK_CloseEx(DeviceNr);
 
-            IntPtr test = USBBULK_OpenEx(DeviceID);
-            if (test == IntPtr.Zero || (int)test == 0)
+            IntPtr handle = USBBULK_OpenEx(DeviceID);
+            if (handle == IntPtr.Zero || (int)handle == 0)
             {
                 throw new Exception("Unable to connect to USB BULK device");
             }
@@ -342,7 +342,7 @@ namespace USB
         {
             // 1 means connected, 255 means USB up but CAN down, and every other value counts as a
             // USB error.
-            int retval = (int)USBBULK_Status();
+            int retval = USBBULK_Status();
 
             switch (retval)
             {
@@ -361,7 +361,7 @@ namespace USB
         {
             usb = null;
             setLock();
-            IntPtr test = (IntPtr)USBBULK_CloseEx(DeviceNr);
+            USBBULK_CloseEx(DeviceNr);
             releaseLock();
         }
 
@@ -369,7 +369,7 @@ namespace USB
         {
             usb = null;
             setLock();
-            IntPtr test = (IntPtr)USBBULK_CloseEx(DeviceNr);
+            USBBULK_CloseEx(DeviceNr);
             releaseLock();
         }
 
@@ -603,7 +603,7 @@ namespace USB
                 IntPtr ptr = Marshal.AllocHGlobal(mysize);
                 myNFO = new NFO();
                 Marshal.StructureToPtr(myNFO, ptr, false);
-                uint myCommandStatus = _get_FC17_info((byte)DeviceNr, ptr, IomId);
+                _get_FC17_info((byte)DeviceNr, ptr, IomId);
 
                 myNFO = (USB.USBConnectionBase.NFO)Marshal.PtrToStructure(ptr, typeof(USB.USBConnectionBase.NFO));
                 Marshal.FreeHGlobal(ptr);
@@ -823,22 +823,22 @@ namespace USB
         /// </summary>
         private TasterPosition getTasterPosition(byte val, Boolean first)
         {
-            TasterPosition p1 = TasterPosition.T_AUS;
+            TasterPosition position = TasterPosition.T_AUS;
             if (first)
             {
                 switch (val & 0x03)
                 {
                     case 3:
-                        p1 = TasterPosition.T_STOP;
+                        position = TasterPosition.T_STOP;
                         break;
                     case 2:
-                        p1 = TasterPosition.T_AUF;
+                        position = TasterPosition.T_AUF;
                         break;
                     case 1:
-                        p1 = TasterPosition.T_ZU;
+                        position = TasterPosition.T_ZU;
                         break;
                     default:
-                        p1 = TasterPosition.T_AUS;
+                        position = TasterPosition.T_AUS;
                         break;
                 }
             }
@@ -849,26 +849,25 @@ namespace USB
                 switch (val & 0x0c)
                 {
                     case 8:
-                        p1 = TasterPosition.T_AUF;
+                        position = TasterPosition.T_AUF;
                         break;
                     case 4:
-                        p1 = TasterPosition.T_ZU;
+                        position = TasterPosition.T_ZU;
                         break;
                     case 12:
-                        p1 = TasterPosition.T_STOP;
+                        position = TasterPosition.T_STOP;
                         break;
                     default:
-                        p1 = TasterPosition.T_AUS;
+                        position = TasterPosition.T_AUS;
                         break;
                 }
             }
-            return p1;
+            return position;
         }
 
         private String getSimpleTasterString(byte val, Boolean first, System.Globalization.CultureInfo culture)
         {
-            TasterPosition p1 = this.getTasterPosition(val, first);
-            return getTasterPosistionString(p1, culture);
+            return getTasterPositionString(this.getTasterPosition(val, first), culture);
         }
 
         public enum TasterPosition
@@ -894,23 +893,20 @@ namespace USB
             public TasterPosition p2 = TasterPosition.T_AUS;
         };
 
-        private string getTasterPosistionString(TasterPosition p1, System.Globalization.CultureInfo culture)
+        private string getTasterPositionString(TasterPosition position, System.Globalization.CultureInfo culture)
         {
-                return Tools.getLocalizedString("Tasterposition." + p1);
+                return Tools.getLocalizedString("Tasterposition." + position);
         }
 
-        private String getTasterString(Taster t1, String s1, String s2, System.Globalization.CultureInfo culture)
+        private String getTasterString(Taster taster, String terminal1, String terminal2, System.Globalization.CultureInfo culture)
         {
-            string s;
-
-            s = "X" + s1 + "_" + getTasterPosistionString(t1.p1, culture) + " | X" + s2 + "_" + getTasterPosistionString(t1.p2, culture);
-            return s;
+            return "X" + terminal1 + "_" + getTasterPositionString(taster.p1, culture) + " | X" + terminal2 + "_" + getTasterPositionString(taster.p2, culture);
         }
 
-        private String getTasterString(byte adr, String s1, String s2, System.Globalization.CultureInfo culture)
+        private String getTasterString(byte val, String terminal1, String terminal2, System.Globalization.CultureInfo culture)
         {
-            Taster t1 = getTaster(adr);
-            return getTasterString(t1, s1, s2, culture);
+            Taster taster = getTaster(val);
+            return getTasterString(taster, terminal1, terminal2, culture);
         }
 
         public void rereadMotorData(byte line)
@@ -922,7 +918,7 @@ namespace USB
                 {
                     internalReconnect(DeviceNr);
                 }
-                uint result = _reread_motinfo(line, (byte)m_canid);
+                _reread_motinfo(line, (byte)m_canid);
             }
             catch (Exception e)
             {
@@ -937,7 +933,7 @@ namespace USB
         {
             // While flashing or rebooting this returns the last decoded status, which is null if
             // none has been read yet.
-            if (_lock) {
+            if (_deviceBusy) {
                 return lastStatus;
             }
             StatusData r = new StatusData();
@@ -977,8 +973,8 @@ namespace USB
             r.sLinie5 = getSimpleTasterString((byte)((val & 0xf00) >> 8), true, culture);
             r.sLinie6 = getSimpleTasterString((byte)((val & 0xf00) >> 8), false, culture);
             // Bit 14 is rain and bit 15 is wind. Bits 12-13 are not decoded.
-            r.sZustandRegen = getTasterPosistionString((val & 0x4000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
-            r.sZustandWind = getTasterPosistionString((val & 0x8000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sZustandRegen = getTasterPositionString((val & 0x4000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sZustandWind = getTasterPositionString((val & 0x8000) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
 
             // The wind speed byte is in tenths of m/s. For example, 37 gives "3.7 m/s".
             r.sWindgeschwindigkeit = string.Format("{0:d}.{1:d} m/s", data[4] / 10, data[4] % 10);
@@ -1006,9 +1002,9 @@ namespace USB
             val = (UInt16)(data[9] << 8);
             val |= data[10];
             // Bit 0 is the summary fault, bit 1 the bus and bit 2 undervoltage.
-            r.sSammelstoerung = getTasterPosistionString((val & 0x01) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
-            r.sUnterspannung = getTasterPosistionString((val & 0x04) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
-            r.sBus = getTasterPosistionString((val & 0x02) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sSammelstoerung = getTasterPositionString((val & 0x01) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sUnterspannung = getTasterPositionString((val & 0x04) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
+            r.sBus = getTasterPositionString((val & 0x02) != 0 ? TasterPosition.T_AN : TasterPosition.T_AUS, culture);
             String linien = "";
             // Mask 0x01F8 covers exactly bits 3 to 8, which are the communication faults of lines
             // L1 to L6.
@@ -1023,7 +1019,7 @@ namespace USB
             }
             else
             {
-                linien = getTasterPosistionString(TasterPosition.T_AUS, culture);
+                linien = getTasterPositionString(TasterPosition.T_AUS, culture);
             }
             r.sKommunikationLK3 = linien;
             log.Debug("readStatusData returns:" + r.ToString());
@@ -1034,7 +1030,7 @@ namespace USB
         public HardwareInfo getHardwareInfo()
         {
             // Returns null while flashing or rebooting. The data is read from module 0.
-            if (_lock) {
+            if (_deviceBusy) {
                 return null;
             }
             HardwareInfo r = new HardwareInfo();
@@ -1111,34 +1107,30 @@ namespace USB
         /// </summary>
         private uint lz6_switch_it(byte idx, LZ6CTRL_Commands cmd)
         {
-            uint res = 0;
             byte[] tx = new byte[9];
             byte[] rx = new byte[8];
 
             tx[0] = (byte)m_canid;
             tx[1] = (byte)LZ6CTRL_Nachrichten.LZ6CTRL_NCH;
             tx[2] = (byte)cmd;
-            tx[3] = (byte)idx;
+            tx[3] = idx;
             tx[4] = 0x00;
             tx[5] = 0x01;
-            res = _gencommand(tx, 9, rx, 8);
-            return res;
+            return _gencommand(tx, 9, rx, 8);
         }
 
-        private uint lz6_pos_it(byte idx, byte m_stroke, byte m_speed)
+        private uint lz6_pos_it(byte idx, byte stroke, byte speed)
         {
-            uint res = 0;
             byte[] tx = new byte[9];
             byte[] rx = new byte[8];
 
             tx[0] = (byte)m_canid;
             tx[1] = (byte)LZ6CTRL_Nachrichten.LZ6CTRL_NCH;
             tx[2] = (byte)LZ6CTRL_Commands.LZ6CTRL_SET_POS_SPEED;
-            tx[3] = (byte)idx;
-            tx[4] = (byte)m_stroke;
-            tx[5] = (byte)m_speed;
-            res = _gencommand(tx, 9, rx, 8);
-            return res;
+            tx[3] = idx;
+            tx[4] = stroke;
+            tx[5] = speed;
+            return _gencommand(tx, 9, rx, 8);
         }
 
         private LZ6Data lz6ReadData()
@@ -1186,10 +1178,10 @@ namespace USB
 
         public void flashFirmware(string filename)
         {
-            // While _lock is true, readStatusData returns the cached status and getHardwareInfo
+            // While _deviceBusy is true, readStatusData returns the cached status and getHardwareInfo
             // returns null, so polling does not hit the device during the update. It is set back
             // to false when the method ends, also when it fails.
-            _lock = true;
+            _deviceBusy = true;
             try
             {
                 ELF<uint> elf = ELFSharp.ELF.ELFReader.Load<uint>(filename);
@@ -1204,10 +1196,10 @@ namespace USB
                 get_cminfo(dat, 0);
                 // Flash size comes from bytes 3 and 4 of the cminfo block, big-endian, in KB. For
                 // example, 0x01 0x00 gives 256 KB = 0x40000, so the stop address is 0x08040000.
-                uint s = ((uint)dat[3] << 8) + (uint)dat[4];
-                s *= 1024; // StellantriebFlashSize
+                uint flashSize = ((uint)dat[3] << 8) + (uint)dat[4];
+                flashSize *= 1024; // StellantriebFlashSize
 
-                uint flash_stop_addr = s + CORTEX_FLASHSTART;
+                uint flash_stop_addr = flashSize + CORTEX_FLASHSTART;
 
                 // The flash size is read before this call, while the device still answers in its
                 // current mode.
@@ -1244,30 +1236,30 @@ namespace USB
                     ProgessChange(30, Tools.loc("Message.FlashingFirmware"));
                 var firstMapping = elf.Segments.FirstOrDefault(x => x.PhysicalAddress != FLASH_START_ADDRESS && x.PhysicalAddress <= CORTEX_FLASHSIZE);
                // add segments which correspond to flashstart or inside
-                var stuff = elf.Segments.Where(x => x.Type == SegmentType.Load && x.PhysicalAddress >= FLASH_START_ADDRESS && x.PhysicalAddress < flash_stop_addr);
+                var loadSegments = elf.Segments.Where(x => x.Type == SegmentType.Load && x.PhysicalAddress >= FLASH_START_ADDRESS && x.PhysicalAddress < flash_stop_addr);
                 // Takes every loadable segment whose physical address lies in the flash from
                 // FLASH_START_ADDRESS up to the stop address.
-                seglist.AddRange(stuff);
+                seglist.AddRange(loadSegments);
 
             
                 UInt32 wrptr = 0;
-                UInt32 tmpdat = 0;
-                UInt32 tmp = 0;
+                UInt32 shiftedByte = 0;
+                UInt32 word = 0;
                 UInt32 myAddress = FLASH_START_ADDRESS;
-                UInt32 wc = 0;
-                byte[] ot;
+                UInt32 wordBytes = 0;
+                byte[] contents;
                 // Segments are written back to back from FLASH_START_ADDRESS. myAddress only ever
                 // grows by 4 per word and never takes a segment's own physical address.
                 foreach (var segment in seglist)
                 {
-                    ot = segment.GetFileContents();
+                    contents = segment.GetFileContents();
                     for (int i = 0; i < segment.FileSize; i++)
                     {
                         // Builds each 32-bit flash word little-endian. Every byte goes into the top
                         // byte, and the partial word shifts right 8 after the first three. For
                         // example, bytes 0x11, 0x22, 0x33, 0x44 become 0x44332211.
-                        tmpdat = (UInt32)((Int32)ot[i] << 24);
-                        tmp |= tmpdat;
+                        shiftedByte = (UInt32)(contents[i] << 24);
+                        word |= shiftedByte;
                         // progress, sometimes the memory section is > 1Mb.
                         // just be lazy about the percentage. doesnt matter.
 
@@ -1281,28 +1273,28 @@ namespace USB
                                 ProgessChange((int)(40 + ((((double)i) / ((double)segment.FileSize)) * 45)), Tools.loc("Message.FlashingFirmware"));
                         }
 
-                        // A word is sent only after four bytes. wc and tmp are not reset per segment,
+                        // A word is sent only after four bytes. wordBytes and word are not reset per segment,
                         // so bytes left over from a segment whose size is not a multiple of 4 are
                         // joined with the first bytes of the next segment.
-                        if (++wc == 4)
+                        if (++wordBytes == 4)
                         {
-                            wc = 0;
-                            log.Debug("Flashing " + i + "/" + segment.FileSize + ":" + myAddress + ":" + tmp);
-                            if (SendCommand(Commands.WriteFlash, myAddress, out tmp) > 0)
+                            wordBytes = 0;
+                            log.Debug("Flashing " + i + "/" + segment.FileSize + ":" + myAddress + ":" + word);
+                            if (SendCommand(Commands.WriteFlash, myAddress, out word) > 0)
                             {
                                 log.Error("Flashing " + i + "/" + segment.FileSize + " failed");
                                 MessageBox.Show("Exception while flashing Firmware");
                                 // bad exit ..
                                 return;
                             }
-                            // tmp was handed to SendCommand as an out argument, so it must be cleared
+                            // word was handed to SendCommand as an out argument, so it must be cleared
                             // before the next word is assembled.
-                            tmp = 0;
+                            word = 0;
                             myAddress += 4;
                         }
                         else
                         {
-                            tmp = tmp >> 8;
+                            word = word >> 8;
                         }
                         wrptr++;
                     }
@@ -1321,7 +1313,7 @@ namespace USB
             }
             finally
             {
-                _lock = false;
+                _deviceBusy = false;
             }
         }
 
@@ -1349,10 +1341,10 @@ namespace USB
 
             if (ProgessChange != null)
                 ProgessChange(10, Tools.loc("Message.StartingReboot"));
-            // Saves _lock so that a reboot started from flashFirmware keeps it true on every
+            // Saves _deviceBusy so that a reboot started from flashFirmware keeps it true on every
             // return path here.
-            bool bBoolStatus = _lock;
-            _lock = true;
+            bool wasBusy = _deviceBusy;
+            _deviceBusy = true;
 
             if (USBConnectionStates.Connection_OK != USBOK())
             {
@@ -1362,7 +1354,7 @@ namespace USB
             if (USBConnectionStates.Connection_OK != USBOK())
             {
                 MessageBox.Show("No Connection");
-                _lock = bBoolStatus;
+                _deviceBusy = wasBusy;
                 return;// did not work ..
             }
             if (ProgessChange != null)
@@ -1382,13 +1374,13 @@ namespace USB
                     if (ProgessChange != null)
                         ProgessChange(0, Tools.loc("Message.RebootingFinished"));
                     log.Debug("Rebooting finished after " + i + "loops");
-                    _lock = bBoolStatus;
+                    _deviceBusy = wasBusy;
                     return;
                 } // have to wait for controller to set mode
                 _jumpToBootLoader();
                 System.Threading.Thread.Sleep(1000);
             }
-            _lock = bBoolStatus;
+            _deviceBusy = wasBusy;
         }
 
         /// <summary>

@@ -7,10 +7,10 @@ namespace USB
         uint timestamp;
         String msg;
 
-        public VALDEVIKMessage( String str, uint tmp )
+        public VALDEVIKMessage( String str, uint tstamp )
         {
             msg = str;
-            timestamp = tmp;
+            timestamp = tstamp;
         }
 
         public String getMessage( )
@@ -29,8 +29,8 @@ namespace USB
         /// </summary>
         public DateTime GetDateTime()
         {
-            long t = (long)timestamp;
-            t = t * (long)10000000;
+            long t = timestamp;
+            t = t * TimeSpan.TicksPerSecond;
             DateTime start = new DateTime(2009, 1, 1, 0, 0, 0);
             DateTime td = new DateTime(start.Ticks + t);
             if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(td))
