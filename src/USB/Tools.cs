@@ -80,7 +80,7 @@ namespace USB
 		/// <summary>
 		/// o as text, or text when o is null.
 		/// </summary>
-		public static string nn(object o, string text)
+		public static string ToStringOr(object o, string text)
 		{
 			return o == null ? text : o.ToString();
 		}

@@ -31,11 +31,11 @@ namespace VelriNex.Helper
             // Tools.nn supplies the error text when a device read yields nothing, so the report is
             // still produced.
             string cfg = "mode=" + usb.GetMode() + "\n" +
-                Tools.nn(usb.getHardwareInfo(), "Error: Could not read Hardware info") + "\n" +
-                Tools.nn(usb.ReadEeprom(), "Error: Could not read eeprom data");
+                Tools.ToStringOr(usb.getHardwareInfo(), "Error: Could not read Hardware info") + "\n" +
+                Tools.ToStringOr(usb.ReadEeprom(), "Error: Could not read eeprom data");
 
             // Status data is always formatted with the German culture, whatever the UI language.
-            string data = Tools.nn(usb.readStatusData(CultureInfo.CreateSpecificCulture("de-DE")), "Error: Could not read status data");
+            string data = Tools.ToStringOr(usb.readStatusData(CultureInfo.CreateSpecificCulture("de-DE")), "Error: Could not read status data");
             String campaign = inf.getString(Gui.MainGui.GetRM(),Gui.MainGui.GetCulture());
 
             // Reads the default value of that registry key; an empty string comes back when the
