@@ -2817,70 +2817,70 @@ namespace VelriNex.Gui
 					break;
 				case 2:
 					doc.Pages.Add(pg);
-					XGraphics xg1 = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
-					df = (int)((xg1.PageSize.Width / 100) * 5);
-					d = (int)((xg1.PageSize.Height / 100) * 4);
+					XGraphics xgHalves = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
+					df = (int)((xgHalves.PageSize.Width / 100) * 5);
+					d = (int)((xgHalves.PageSize.Height / 100) * 4);
 
 					// (918 - 72) / 2 = 423 points per half. Each tile is turned 90 degrees so a
 					// portrait tile fits a landscape half.
-					double fa1 = ((xg1.PageSize.Height - d - d) / 2);
+					double halfHeight = ((xgHalves.PageSize.Height - d - d) / 2);
 
-					Bitmap tl0 = GetOneBmp(sender, e);
+					Bitmap topTile = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					Image img00 = RotateImage(tl0, 90);
-					xg1.DrawImage(pdfImage(img00), pdfRect(new Rectangle(df, d, (int)(xg1.PageSize.Width) - df - d, (int)fa1)), pdfRect(new Rectangle(0, 0, img00.Width, img00.Height)), 0);
-					tl0.Dispose();
-					img00.Dispose();
+					Image topImage = RotateImage(topTile, 90);
+					xgHalves.DrawImage(pdfImage(topImage), pdfRect(new Rectangle(df, d, (int)(xgHalves.PageSize.Width) - df - d, (int)halfHeight)), pdfRect(new Rectangle(0, 0, topImage.Width, topImage.Height)), 0);
+					topTile.Dispose();
+					topImage.Dispose();
 					GC.Collect();
 
 
-					Bitmap tl1 = GetOneBmp(sender, e);
-					Image img01 = RotateImage(tl1, 90);
+					Bitmap bottomTile = GetOneBmp(sender, e);
+					Image bottomImage = RotateImage(bottomTile, 90);
 					UpdatePDFStatus();
-					xg1.DrawImage(pdfImage(img01), pdfRect(new Rectangle(df, d + (int)(fa1), (int)(xg1.PageSize.Width) - df - d, (int)(fa1))), pdfRect(new Rectangle(0, 0, img01.Width, img01.Height)), 0);
+					xgHalves.DrawImage(pdfImage(bottomImage), pdfRect(new Rectangle(df, d + (int)(halfHeight), (int)(xgHalves.PageSize.Width) - df - d, (int)(halfHeight))), pdfRect(new Rectangle(0, 0, bottomImage.Width, bottomImage.Height)), 0);
 
-					xg1.Dispose();
-					tl1.Dispose();
-					img01.Dispose();
+					xgHalves.Dispose();
+					bottomTile.Dispose();
+					bottomImage.Dispose();
 					GC.Collect();
 					break;
 				case 4:
 					doc.Pages.Add(pg);
-					XGraphics xg11 = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
+					XGraphics xgQuarters = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
 					// 2x2 grid at printqual 1: right margin hm = 26, left margin mm = 32, top and
 					// bottom gm = 36. Each tile is fm = (650 - 32 - 26) / 2 = 296 wide and lm =
 					// 423 high. Tiles fill left to right, then top to bottom.
-					int hm = (int)((xg11.PageSize.Width / 100) * 4);
-					int mm = (int)((xg11.PageSize.Width / 100) * 5);
-					int gm = (int)((xg11.PageSize.Height / 100) * 4);
-					int fm = (int)((xg11.PageSize.Width - mm - hm) / 2);
+					int hm = (int)((xgQuarters.PageSize.Width / 100) * 4);
+					int mm = (int)((xgQuarters.PageSize.Width / 100) * 5);
+					int gm = (int)((xgQuarters.PageSize.Height / 100) * 4);
+					int fm = (int)((xgQuarters.PageSize.Width - mm - hm) / 2);
 
-					int lm = (int)((xg11.PageSize.Height - gm - gm) / 2);
-					Bitmap tl2 = GetOneBmp(sender, e);
+					int lm = (int)((xgQuarters.PageSize.Height - gm - gm) / 2);
+					Bitmap topLeft = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl2), pdfRect(new Rectangle(mm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, tl2.Width, tl2.Height)), 0);
-					tl2.Dispose();
+					xgQuarters.DrawImage(pdfImage(topLeft), pdfRect(new Rectangle(mm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, topLeft.Width, topLeft.Height)), 0);
+					topLeft.Dispose();
 					GC.Collect();
 
 
-					Bitmap tl21 = GetOneBmp(sender, e);
+					Bitmap topRight = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl21), pdfRect(new Rectangle(mm + fm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, tl21.Width, tl21.Height)), 0);
-					tl21.Dispose();
+					xgQuarters.DrawImage(pdfImage(topRight), pdfRect(new Rectangle(mm + fm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, topRight.Width, topRight.Height)), 0);
+					topRight.Dispose();
 					GC.Collect();
 
-					Bitmap tl22 = GetOneBmp(sender, e);
+					Bitmap bottomLeft = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl22), pdfRect(new Rectangle(mm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, tl22.Width, tl22.Height)), 0);
-					tl22.Dispose();
+					xgQuarters.DrawImage(pdfImage(bottomLeft), pdfRect(new Rectangle(mm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, bottomLeft.Width, bottomLeft.Height)), 0);
+					bottomLeft.Dispose();
 					GC.Collect();
 
-					Bitmap tl23 = GetOneBmp(sender, e);
+					Bitmap bottomRight = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl23), pdfRect(new Rectangle(mm + fm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, tl23.Width, tl23.Height)), 0);
-					tl23.Dispose();
+					xgQuarters.DrawImage(pdfImage(bottomRight), pdfRect(new Rectangle(mm + fm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, bottomRight.Width, bottomRight.Height)), 0);
+					bottomRight.Dispose();
 					GC.Collect();
-					xg11.Dispose();
+					xgQuarters.Dispose();
 					break;
 				// Any other page count adds no PDF page and leaves HasMorePages false, so the
 				// export loop ends after one pass.
