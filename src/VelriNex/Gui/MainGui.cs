@@ -2911,23 +2911,23 @@ namespace VelriNex.Gui
 
 					// (918 - 72) / 2 = 423. Each tile is rotated 90 degrees to fit a landscape
 					// half.
-					double fa = ((e.PageBounds.Height - d - d) / 2);
+					double halfHeight = ((e.PageBounds.Height - d - d) / 2);
 
 
-					Bitmap sff = GetOneBmp(sender, e);
+					Bitmap topTile = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					Image img0 = RotateImage(sff, 90);
-					e.Graphics.DrawImage(img0, new Rectangle(df, d, e.PageBounds.Width - df - d, (int)fa), 0, 0, img0.Width, img0.Height, GraphicsUnit.Pixel);
-					sff.Dispose();
-					img0.Dispose();
+					Image topImage = RotateImage(topTile, 90);
+					e.Graphics.DrawImage(topImage, new Rectangle(df, d, e.PageBounds.Width - df - d, (int)halfHeight), 0, 0, topImage.Width, topImage.Height, GraphicsUnit.Pixel);
+					topTile.Dispose();
+					topImage.Dispose();
 					GC.Collect();
 
-					Bitmap sff1 = GetOneBmp(sender, e);
+					Bitmap bottomTile = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					Image img1 = RotateImage(sff1, 90);
-					e.Graphics.DrawImage(img1, new Rectangle(df, d + (int)fa, e.PageBounds.Width - df - d, (int)fa), 0, 0, img1.Width, img1.Height, GraphicsUnit.Pixel);
-					sff1.Dispose();
-					img1.Dispose();
+					Image bottomImage = RotateImage(bottomTile, 90);
+					e.Graphics.DrawImage(bottomImage, new Rectangle(df, d + (int)halfHeight, e.PageBounds.Width - df - d, (int)halfHeight), 0, 0, bottomImage.Width, bottomImage.Height, GraphicsUnit.Pixel);
+					bottomTile.Dispose();
+					bottomImage.Dispose();
 					GC.Collect();
 					break;
 				case 4:
@@ -2939,28 +2939,28 @@ namespace VelriNex.Gui
 					int fm = (int)((e.PageBounds.Width - mm - hm) / 2);
 
 					int lm = (int)((e.PageBounds.Height - gm - gm) / 2);
-					Bitmap tl2 = GetOneBmp(sender, e);
+					Bitmap topLeft = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl2, new Rectangle(mm, gm, fm, lm), 0, 0, tl2.Width, tl2.Height, GraphicsUnit.Pixel);
-					tl2.Dispose();
+					e.Graphics.DrawImage(topLeft, new Rectangle(mm, gm, fm, lm), 0, 0, topLeft.Width, topLeft.Height, GraphicsUnit.Pixel);
+					topLeft.Dispose();
 					GC.Collect();
 
-					Bitmap tl21 = GetOneBmp(sender, e);
+					Bitmap topRight = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl21, new Rectangle(mm + fm, gm, fm, lm), new Rectangle(0, 0, tl21.Width, tl21.Height), GraphicsUnit.Pixel);
-					tl21.Dispose();
+					e.Graphics.DrawImage(topRight, new Rectangle(mm + fm, gm, fm, lm), new Rectangle(0, 0, topRight.Width, topRight.Height), GraphicsUnit.Pixel);
+					topRight.Dispose();
 					GC.Collect();
 
-					Bitmap tl22 = GetOneBmp(sender, e);
+					Bitmap bottomLeft = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl22, new Rectangle(mm, gm + lm, fm, lm), new Rectangle(0, 0, tl22.Width, tl22.Height), GraphicsUnit.Pixel);
-					tl22.Dispose();
+					e.Graphics.DrawImage(bottomLeft, new Rectangle(mm, gm + lm, fm, lm), new Rectangle(0, 0, bottomLeft.Width, bottomLeft.Height), GraphicsUnit.Pixel);
+					bottomLeft.Dispose();
 					GC.Collect();
 
-					Bitmap tl23 = GetOneBmp(sender, e);
+					Bitmap bottomRight = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl23, new Rectangle(mm + fm, gm + lm, fm, lm), new Rectangle(0, 0, tl23.Width, tl23.Height), GraphicsUnit.Pixel);
-					tl23.Dispose();
+					e.Graphics.DrawImage(bottomRight, new Rectangle(mm + fm, gm + lm, fm, lm), new Rectangle(0, 0, bottomRight.Width, bottomRight.Height), GraphicsUnit.Pixel);
+					bottomRight.Dispose();
 					GC.Collect();
 					break;
 				// Other pagesonpages values draw nothing and leave HasMorePages false, which ends
