@@ -2060,7 +2060,7 @@ namespace VelriNex.Gui
 					do
 					{
 						e1 = new PrintPageEventArgs(null, new Rectangle(0, 0, (int)(printqual * 650), (int)(printqual * 918)), new Rectangle(0, 0, (int)(printqual * 650), (int)(printqual * 918)), new PageSettings(this.printDocument1.DefaultPageSettings.PrinterSettings));
-						this.printDocument2_PrintPage(null, e1, pagcnt);
+						this.pdfPrintPage(null, e1, pagcnt);
 
 					} while (e1.HasMorePages == true);
 
@@ -2787,7 +2787,7 @@ namespace VelriNex.Gui
 			return new XRect(r.X, r.Y, r.Width, r.Height);
 		}
 
-		private void printDocument2_PrintPage(object sender, PrintPageEventArgs e, int pages)
+		private void pdfPrintPage(object sender, PrintPageEventArgs e, int pages)
 		{
 			// The PDF page is 650x918 points times printqual, not the 6.5 x 9.18 in used for
 			// paper.
