@@ -2709,20 +2709,20 @@ namespace VelriNex.Gui
 
 
 			}
-			StringFormat af = new StringFormat();
-			af.Alignment = StringAlignment.Center;
-			af.LineAlignment = StringAlignment.Center;
+			StringFormat footerFormat = new StringFormat();
+			footerFormat.Alignment = StringAlignment.Center;
+			footerFormat.LineAlignment = StringAlignment.Center;
 			// totalPages counts sheets, while PageCount goes up once per GetOneBmp call, that is
 			// once per tile. The footer total is therefore totalPages * pagesonpages. For example,
 			// 3 sheets at 2 tiles each print "Seite 1 von 6" through "Seite 6 von 6".
 			if (this.PageCount <= (totalPages * pagesonpages))
 			{
-				string scap = "Seite " + PageCount + " von " + (totalPages * pagesonpages);
-				Font af1 = new Font("Verdana", 10);
+				string footerText = "Seite " + PageCount + " von " + (totalPages * pagesonpages);
+				Font footerFont = new Font("Verdana", 10);
 
-				SizeF siz = e.Graphics.MeasureString(scap, af1);
-				e.Graphics.DrawString(scap, af1, myBrush, (int)(e.PageBounds.Right - siz.Width), (float)((int)((e.PageBounds.Bottom - (siz.Height)))), af);
-				af1.Dispose();
+				SizeF siz = e.Graphics.MeasureString(footerText, footerFont);
+				e.Graphics.DrawString(footerText, footerFont, myBrush, (int)(e.PageBounds.Right - siz.Width), (float)((int)((e.PageBounds.Bottom - (siz.Height)))), footerFormat);
+				footerFont.Dispose();
 			}
 
 
