@@ -678,7 +678,7 @@ namespace VelriNex.Gui
 		private FormPrinting fp;
 		private int checkPrint;
 		private PageSettings DefaultPageSettings;
-		private Control prein = null;
+		private Control reinjectedControl = null;
 		private int totalPages;
 
 		PdfDocument doc = new PdfDocument();
@@ -2599,10 +2599,10 @@ namespace VelriNex.Gui
 		private Control GetnextControlToPrint()
 		{
 			// A reinjected control always comes before the list. There is only this one slot.
-			if (prein != null)
+			if (reinjectedControl != null)
 			{
-				Control c = prein;
-				prein = null;
+				Control c = reinjectedControl;
+				reinjectedControl = null;
 				return c;
 			}
 			if (controlList.Count > 0)
@@ -2616,7 +2616,7 @@ namespace VelriNex.Gui
 
 		private void reinjectControlToPrint(Control c)
 		{
-			prein = c;
+			reinjectedControl = c;
 		}
 
 		private void druckerEinstellungenToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2696,7 +2696,7 @@ namespace VelriNex.Gui
 					gfx.Restore(gs);
 				}
 
-				if (prein == null && controlList.Count == 0)
+				if (reinjectedControl == null && controlList.Count == 0)
 				{
 					e.HasMorePages = false;
 					ea.HasMorePages = false;
