@@ -676,7 +676,7 @@ namespace VelriNex.Gui
 		private RichTextBoxPrintCtrl richTextBox1;
 		private StringReader myReader;
 		private FormPrinting fp;
-		private int checkPrint;
+		private int nextHeaderChar;
 		private PageSettings DefaultPageSettings;
 		private Control reinjectedControl = null;
 		private int totalPages;
@@ -2583,7 +2583,7 @@ namespace VelriNex.Gui
 
 			// These resets make each call restart the header at its first character on page 1,
 			// which the two-pass printing depends on.
-			checkPrint = 0;
+			nextHeaderChar = 0;
 			printhead = true;
 
 			fp = new FormPrinting(this);
@@ -2654,11 +2654,11 @@ namespace VelriNex.Gui
 
 				// Print returns the index of the next character to print, so the header text runs
 				// over as many pages as it needs.
-				checkPrint = richTextBox1.Print(checkPrint, richTextBox1.TextLength, e);
+				nextHeaderChar = richTextBox1.Print(nextHeaderChar, richTextBox1.TextLength, e);
 				// Check for more pages
 
 
-				if (checkPrint < richTextBox1.TextLength)
+				if (nextHeaderChar < richTextBox1.TextLength)
 				{
 					e.HasMorePages = true;
 					ea.HasMorePages = true;
