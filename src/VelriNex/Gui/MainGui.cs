@@ -3110,8 +3110,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[2];
 			mem.Read(tb, 0, tb.Length);
-			long listcount = BitConverter.ToUInt16(tb, 0);
-			akt_konf_pos += 4 + listcount;
+			long length = BitConverter.ToUInt16(tb, 0);
+			akt_konf_pos += 4 + length;
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 
@@ -3126,8 +3126,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[4];
 			mem.Read(tb, 0, 4);
-			long listcount = BitConverter.ToUInt32(tb, 0);
-			akt_konf_pos += (8 + listcount);
+			long length = BitConverter.ToUInt32(tb, 0);
+			akt_konf_pos += (8 + length);
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 
@@ -3141,8 +3141,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[2];
 			mem.Read(tb, 0, tb.Length);
-			long listcount = BitConverter.ToUInt16(tb, 0);
-			akt_konf_pos += 4 + listcount;
+			long length = BitConverter.ToUInt16(tb, 0);
+			akt_konf_pos += 4 + length;
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 		
@@ -3157,8 +3157,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[2];
 			mem.Read(tb, 0, tb.Length);
-			long listcount = BitConverter.ToUInt16(tb, 0);
-			akt_konf_pos += 4 + listcount;
+			long length = BitConverter.ToUInt16(tb, 0);
+			akt_konf_pos += 4 + length;
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 
