@@ -2153,12 +2153,12 @@ namespace VelriNex.Gui
 					return;
 			}
 
-			SetPw fp = new SetPw();
+			SetPw spw = new SetPw();
 
-			fp.ShowDialog();
-			if (fp.DialogResult == DialogResult.OK && MainGui.GetMainGui().getKompaktZentrale() != null)
+			spw.ShowDialog();
+			if (spw.DialogResult == DialogResult.OK && MainGui.GetMainGui().getKompaktZentrale() != null)
 			{
-				MainGui.GetMainGui().getKompaktZentrale().GetKonfig().SetPW(fp.getPw());
+				MainGui.GetMainGui().getKompaktZentrale().GetKonfig().SetPW(spw.getPw());
 				MessageBox.Show(s_SetPWHintTex, s_SetPWHintCap, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
