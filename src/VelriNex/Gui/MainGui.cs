@@ -1825,10 +1825,10 @@ namespace VelriNex.Gui
 			{
 
 				TN_Modul tnm = (TN_Modul)this.treeView1.SelectedNode;
-				UserControl ctrslv = tnm.GetEigenschaften();
-				if (ctrslv.GetType() == typeof(DriveModulEigenschaften))
+				UserControl eigenschaften = tnm.GetEigenschaften();
+				if (eigenschaften.GetType() == typeof(DriveModulEigenschaften))
 				{
-					clipboard = (UserControl)ControlFactory.CloneCtrl(ctrslv);
+					clipboard = (UserControl)ControlFactory.CloneCtrl(eigenschaften);
 				}
 			}
 
