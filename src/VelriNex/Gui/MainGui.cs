@@ -1852,7 +1852,6 @@ namespace VelriNex.Gui
 				{
 					if (clipboard.GetType() == typeof(DriveModulEigenschaften))
 					{
-						DriveModulEigenschaften dme = (DriveModulEigenschaften)clipboard;
 						ControlFactory.setstates(clipboard, tnm.GetEigenschaften());
 					}
 
@@ -2144,7 +2143,6 @@ namespace VelriNex.Gui
 		{
 			if (MainGui.GetMainGui().getKompaktZentrale() == null)
 				return;
-			bool ne = MainGui.GetMainGui().getKompaktZentrale().GetKonfig().isPWCheckNeeded();
 			CheckPw cpw;
 			if (MainGui.GetMainGui().getKompaktZentrale() != null && MainGui.GetMainGui().getKompaktZentrale().GetKonfig().isPWCheckNeeded())
 			{
@@ -2646,7 +2644,6 @@ namespace VelriNex.Gui
 			PrintPageEventArgs ea = e;
 			e = eb; //Print Background
 
-			Font printFont = richTextBox1.Font;
 			SolidBrush myBrush = new SolidBrush(Color.Black);
 
 			if (printhead == true)
