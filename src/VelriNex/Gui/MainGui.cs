@@ -2634,7 +2634,7 @@ namespace VelriNex.Gui
 			// 9.18 in.
 			bt.SetResolution((int)(Dpi * 50 * printqual), (int)(Dpi * 50 * printqual));
 
-			Graphics gfx = Graphics.FromImage((Image)bt);
+			Graphics gfx = Graphics.FromImage(bt);
 			gfx.Clear(Color.White);
 			// eb wraps the bitmap's Graphics, so everything below draws into the bitmap.
 			// HasMorePages is set on both eb and ea because callers read it from the args they
@@ -2718,7 +2718,7 @@ namespace VelriNex.Gui
 				Font footerFont = new Font("Verdana", 10);
 
 				SizeF siz = e.Graphics.MeasureString(footerText, footerFont);
-				e.Graphics.DrawString(footerText, footerFont, myBrush, (int)(e.PageBounds.Right - siz.Width), (float)((int)((e.PageBounds.Bottom - (siz.Height)))), footerFormat);
+				e.Graphics.DrawString(footerText, footerFont, myBrush, (int)(e.PageBounds.Right - siz.Width), (int)(e.PageBounds.Bottom - siz.Height), footerFormat);
 				footerFont.Dispose();
 			}
 
@@ -2933,9 +2933,9 @@ namespace VelriNex.Gui
 					int hm = (int)((e.PageBounds.Width / 100.0) * 4);
 					int mm = (int)((e.PageBounds.Width / 100.0) * 5);
 					int gm = (int)((e.PageBounds.Height / 100.0) * 4);
-					int fm = (int)((e.PageBounds.Width - mm - hm) / 2);
+					int fm = (e.PageBounds.Width - mm - hm) / 2;
 
-					int lm = (int)((e.PageBounds.Height - gm - gm) / 2);
+					int lm = (e.PageBounds.Height - gm - gm) / 2;
 					Bitmap topLeft = GetOneBmp(sender, e);
 					UpdatePrintStatus();
 					e.Graphics.DrawImage(topLeft, new Rectangle(mm, gm, fm, lm), 0, 0, topLeft.Width, topLeft.Height, GraphicsUnit.Pixel);
@@ -2981,11 +2981,11 @@ namespace VelriNex.Gui
 
 			const double pi2 = Math.PI / 2.0;
 
-			double oldWidth = (double)image.Width;
-			double oldHeight = (double)image.Height;
+			double oldWidth = image.Width;
+			double oldHeight = image.Height;
 
 			// Convert degrees to radians
-			double theta = ((double)angle) * Math.PI / 180.0;
+			double theta = angle * Math.PI / 180.0;
 			double locked_theta = theta;
 
 			// Ensure theta is not negative
