@@ -1474,7 +1474,7 @@ namespace VelriNex.Gui
 			catch (Exception ex)
 			{
 				LZ6.Helper.Logging.Log(ex);
-				MessageBox.Show(s_SaveOpErrP1 + ex.Message.ToString(), s_SaveOpErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(s_SaveOpErrP1 + ex.Message, s_SaveOpErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 
@@ -1634,7 +1634,7 @@ namespace VelriNex.Gui
 				
 			catch (Exception ex) {
 				LZ6.Helper.Logging.Log(ex);
-				MessageBox.Show(s_OpenErr + ex.Message.ToString(), s_OpenErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(s_OpenErr + ex.Message, s_OpenErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			
 
