@@ -747,8 +747,7 @@ namespace VelriNex.Gui
 							// whatever the default handling returned. Moving it above base.WndProc
 							// would let the default result overwrite it. The query to suspend or
 							// enter standby is refused while this window runs.
-							IntPtr returnValue = new IntPtr(0x424D5144); // BROADCAST_QUERY_DENY
-							m.Result = returnValue;
+							m.Result = new IntPtr(0x424D5144); // BROADCAST_QUERY_DENY
 						}
 						break;
 				default:
