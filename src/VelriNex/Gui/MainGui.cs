@@ -2405,7 +2405,7 @@ namespace VelriNex.Gui
 		#endregion
 
 
-		string n(string s)
+		string padLabel(string s)
 		{
 			// Pads to 20 characters and does not cut longer labels.
 			return s.PadRight(20);
@@ -2426,13 +2426,13 @@ namespace VelriNex.Gui
 			int start = richTextBox1.Text.Length;
 			// Labels are padded to 20 characters and set bold in Courier New so the values start
 			// in one fixed-width column.
-			richTextBox1.AppendText(n(s_KundeTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_KundeTex) + "\n");
 			int end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
 			start = richTextBox1.Text.Length;
-			richTextBox1.AppendText(n(s_NameTex));
+			richTextBox1.AppendText(padLabel(s_NameTex));
 			end = richTextBox1.Text.Length;
 
 			richTextBox1.Select(start, end - start);
@@ -2441,7 +2441,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.UserName + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_AddrTex));
+			richTextBox1.AppendText(padLabel(s_AddrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2449,7 +2449,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.UserAdr + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_LocTex));
+			richTextBox1.AppendText(padLabel(s_LocTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2457,7 +2457,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.UserLoc + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_TelTex));
+			richTextBox1.AppendText(padLabel(s_TelTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2465,7 +2465,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.UserTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_KNrTex));
+			richTextBox1.AppendText(padLabel(s_KNrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2473,13 +2473,13 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.UserAuftNr + "\n\n");
 
 			start = richTextBox1.Text.Length;
-			richTextBox1.AppendText(n(s_ErrichterTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_ErrichterTex) + "\n");
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_NameTex));
+			richTextBox1.AppendText(padLabel(s_NameTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2487,7 +2487,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ProvName + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_compTex));
+			richTextBox1.AppendText(padLabel(s_compTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2495,7 +2495,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.Provcomp + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_AddrTex));
+			richTextBox1.AppendText(padLabel(s_AddrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2503,7 +2503,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ProvAdr + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_LocTex));
+			richTextBox1.AppendText(padLabel(s_LocTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2511,7 +2511,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ProvLoc + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_TelTex));
+			richTextBox1.AppendText(padLabel(s_TelTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2519,13 +2519,13 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ProvTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_objTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_objTex) + "\n");
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_AddrTex));
+			richTextBox1.AppendText(padLabel(s_AddrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2533,7 +2533,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ObjeAdr + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_LocTex));
+			richTextBox1.AppendText(padLabel(s_LocTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2541,7 +2541,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ObjeLoc + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_ansprTex));
+			richTextBox1.AppendText(padLabel(s_ansprTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2549,7 +2549,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ObjeKontakt + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_TelTex));
+			richTextBox1.AppendText(padLabel(s_TelTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2557,13 +2557,13 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ObjeTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_letztServTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_letztServTex) + "\n");
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			start = richTextBox1.Text.Length;
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(n(s_DatumTex));
+			richTextBox1.AppendText(padLabel(s_DatumTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
@@ -2571,7 +2571,7 @@ namespace VelriNex.Gui
 			richTextBox1.AppendText(nkoffs + pri.ServDat + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_ErrichterTexP2));
+			richTextBox1.AppendText(padLabel(s_ErrichterTexP2));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
