@@ -2418,10 +2418,10 @@ namespace VelriNex.Gui
 			// template_de-DE.rtf. A missing file throws, and the caller's catch ends the print.
 			RichTextBoxPrintCtrl richTextBox1 = new RichTextBoxPrintCtrl();
 			richTextBox1.LoadFile(Application.StartupPath + "\\resources\\template_" + culture.ToString() + ".rtf");
-			string nkoffs = "\t\t\t\t\t";
+			string valueIndent = "\t\t\t\t\t";
 			Font nf = new Font("Courier New", 10, FontStyle.Bold);
 
-			nkoffs = "   ";
+			valueIndent = "   ";
 
 			int start = richTextBox1.Text.Length;
 			// Labels are padded to 20 characters and set bold in Courier New so the values start
@@ -2438,7 +2438,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserName + "\n");
+			richTextBox1.AppendText(valueIndent + pri.UserName + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_AddrTex));
@@ -2446,7 +2446,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserAdr + "\n");
+			richTextBox1.AppendText(valueIndent + pri.UserAdr + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_LocTex));
@@ -2454,7 +2454,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserLoc + "\n");
+			richTextBox1.AppendText(valueIndent + pri.UserLoc + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_TelTex));
@@ -2462,7 +2462,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserTel + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.UserTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_KNrTex));
@@ -2470,7 +2470,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserAuftNr + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.UserAuftNr + "\n\n");
 
 			start = richTextBox1.Text.Length;
 			richTextBox1.AppendText(padLabel(s_ErrichterTex) + "\n");
@@ -2484,7 +2484,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ProvName + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvName + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_compTex));
@@ -2492,7 +2492,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.Provcomp + "\n");
+			richTextBox1.AppendText(valueIndent + pri.Provcomp + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_AddrTex));
@@ -2500,7 +2500,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ProvAdr + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvAdr + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_LocTex));
@@ -2508,7 +2508,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ProvLoc + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvLoc + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_TelTex));
@@ -2516,7 +2516,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ProvTel + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_objTex) + "\n");
@@ -2530,7 +2530,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeAdr + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ObjeAdr + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_LocTex));
@@ -2538,7 +2538,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeLoc + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ObjeLoc + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_ansprTex));
@@ -2546,7 +2546,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeKontakt + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ObjeKontakt + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_TelTex));
@@ -2554,7 +2554,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeTel + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.ObjeTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_letztServTex) + "\n");
@@ -2568,7 +2568,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ServDat + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ServDat + "\n");
 			start = richTextBox1.Text.Length;
 
 			richTextBox1.AppendText(padLabel(s_ErrichterTexP2));
@@ -2576,7 +2576,7 @@ namespace VelriNex.Gui
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ServProv + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ServProv + "\n");
 
 			// These resets make each call restart the header at its first character on page 1,
 			// which the two-pass printing depends on.
