@@ -2978,7 +2978,7 @@ namespace VelriNex.Gui
 			if (image == null)
 				throw new ArgumentNullException("image");
 
-			const double pi2 = Math.PI / 2.0;
+			const double halfPi = Math.PI / 2.0;
 
 			double oldWidth = image.Width;
 			double oldHeight = image.Height;
@@ -3015,8 +3015,8 @@ namespace VelriNex.Gui
 			double topAdjacent, topOpposite;
 			double bottomAdjacent, bottomOpposite;
 
-			if (locked_theta >= 0.0 && locked_theta < pi2
-				|| locked_theta >= Math.PI && locked_theta < (Math.PI + pi2))
+			if (locked_theta >= 0.0 && locked_theta < halfPi
+				|| locked_theta >= Math.PI && locked_theta < (Math.PI + halfPi))
 			{
 				topAdjacent = Math.Abs(Math.Cos(locked_theta)) * oldWidth;
 				topOpposite = Math.Abs(Math.Sin(locked_theta)) * oldWidth;
@@ -3043,15 +3043,15 @@ namespace VelriNex.Gui
 
 				Point[] corners;
 
-				if (locked_theta >= 0.0 && locked_theta < pi2)
+				if (locked_theta >= 0.0 && locked_theta < halfPi)
 					corners = new Point[]{new Point((int)bottomOpposite, 0),
 						new Point(nWidth, (int)topOpposite), 
 						new Point(0, (int)bottomAdjacent)};
-				else if (locked_theta >= pi2 && locked_theta < Math.PI)
+				else if (locked_theta >= halfPi && locked_theta < Math.PI)
 					corners = new Point[]{new Point(nWidth, (int)topOpposite), 
 						new Point((int)topAdjacent, nHeight), 
 						new Point((int)bottomOpposite, 0)};
-				else if (locked_theta >= Math.PI && locked_theta < Math.PI + pi2)
+				else if (locked_theta >= Math.PI && locked_theta < Math.PI + halfPi)
 					corners = new Point[]{new Point((int)topAdjacent, nHeight), 
 						new Point(0, (int)bottomAdjacent), 
 						new Point(nWidth, (int)topOpposite)};
