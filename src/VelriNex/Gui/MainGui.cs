@@ -676,9 +676,9 @@ namespace VelriNex.Gui
 		private RichTextBoxPrintCtrl richTextBox1;
 		private StringReader myReader;
 		private FormPrinting fp;
-		private int checkPrint;
+		private int nextHeaderChar;
 		private PageSettings DefaultPageSettings;
-		private Control prein = null;
+		private Control reinjectedControl = null;
 		private int totalPages;
 
 		PdfDocument doc = new PdfDocument();
@@ -747,8 +747,7 @@ namespace VelriNex.Gui
 							// whatever the default handling returned. Moving it above base.WndProc
 							// would let the default result overwrite it. The query to suspend or
 							// enter standby is refused while this window runs.
-							IntPtr returnValue = new IntPtr(0x424D5144); // BROADCAST_QUERY_DENY
-							m.Result = returnValue;
+							m.Result = new IntPtr(0x424D5144); // BROADCAST_QUERY_DENY
 						}
 						break;
 				default:
@@ -1474,7 +1473,7 @@ namespace VelriNex.Gui
 			catch (Exception ex)
 			{
 				LZ6.Helper.Logging.Log(ex);
-				MessageBox.Show(s_SaveOpErrP1 + ex.Message.ToString(), s_SaveOpErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(s_SaveOpErrP1 + ex.Message, s_SaveOpErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 
@@ -1634,7 +1633,7 @@ namespace VelriNex.Gui
 				
 			catch (Exception ex) {
 				LZ6.Helper.Logging.Log(ex);
-				MessageBox.Show(s_OpenErr + ex.Message.ToString(), s_OpenErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(s_OpenErr + ex.Message, s_OpenErrCap, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			
 
@@ -1825,10 +1824,10 @@ namespace VelriNex.Gui
 			{
 
 				TN_Modul tnm = (TN_Modul)this.treeView1.SelectedNode;
-				UserControl ctrslv = tnm.GetEigenschaften();
-				if (ctrslv.GetType() == typeof(DriveModulEigenschaften))
+				UserControl eigenschaften = tnm.GetEigenschaften();
+				if (eigenschaften.GetType() == typeof(DriveModulEigenschaften))
 				{
-					clipboard = (UserControl)ControlFactory.CloneCtrl(ctrslv);
+					clipboard = (UserControl)ControlFactory.CloneCtrl(eigenschaften);
 				}
 			}
 
@@ -1852,7 +1851,6 @@ namespace VelriNex.Gui
 				{
 					if (clipboard.GetType() == typeof(DriveModulEigenschaften))
 					{
-						DriveModulEigenschaften dme = (DriveModulEigenschaften)clipboard;
 						ControlFactory.setstates(clipboard, tnm.GetEigenschaften());
 					}
 
@@ -2060,7 +2058,7 @@ namespace VelriNex.Gui
 					do
 					{
 						e1 = new PrintPageEventArgs(null, new Rectangle(0, 0, (int)(printqual * 650), (int)(printqual * 918)), new Rectangle(0, 0, (int)(printqual * 650), (int)(printqual * 918)), new PageSettings(this.printDocument1.DefaultPageSettings.PrinterSettings));
-						this.printDocument2_PrintPage(null, e1, pagcnt);
+						this.pdfPrintPage(null, e1, pagcnt);
 
 					} while (e1.HasMorePages == true);
 
@@ -2144,7 +2142,6 @@ namespace VelriNex.Gui
 		{
 			if (MainGui.GetMainGui().getKompaktZentrale() == null)
 				return;
-			bool ne = MainGui.GetMainGui().getKompaktZentrale().GetKonfig().isPWCheckNeeded();
 			CheckPw cpw;
 			if (MainGui.GetMainGui().getKompaktZentrale() != null && MainGui.GetMainGui().getKompaktZentrale().GetKonfig().isPWCheckNeeded())
 			{
@@ -2153,12 +2150,12 @@ namespace VelriNex.Gui
 					return;
 			}
 
-			SetPw fp = new SetPw();
+			SetPw spw = new SetPw();
 
-			fp.ShowDialog();
-			if (fp.DialogResult == DialogResult.OK && MainGui.GetMainGui().getKompaktZentrale() != null)
+			spw.ShowDialog();
+			if (spw.DialogResult == DialogResult.OK && MainGui.GetMainGui().getKompaktZentrale() != null)
 			{
-				MainGui.GetMainGui().getKompaktZentrale().GetKonfig().SetPW(fp.getPw());
+				MainGui.GetMainGui().getKompaktZentrale().GetKonfig().SetPW(spw.getPw());
 				MessageBox.Show(s_SetPWHintTex, s_SetPWHintCap, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
@@ -2408,7 +2405,7 @@ namespace VelriNex.Gui
 		#endregion
 
 
-		string n(string s)
+		string padLabel(string s)
 		{
 			// Pads to 20 characters and does not cut longer labels.
 			return s.PadRight(20);
@@ -2421,169 +2418,169 @@ namespace VelriNex.Gui
 			// template_de-DE.rtf. A missing file throws, and the caller's catch ends the print.
 			RichTextBoxPrintCtrl richTextBox1 = new RichTextBoxPrintCtrl();
 			richTextBox1.LoadFile(Application.StartupPath + "\\resources\\template_" + culture.ToString() + ".rtf");
-			string nkoffs = "\t\t\t\t\t";
+			string valueIndent = "\t\t\t\t\t";
 			Font nf = new Font("Courier New", 10, FontStyle.Bold);
 
-			nkoffs = "   ";
+			valueIndent = "   ";
 
 			int start = richTextBox1.Text.Length;
 			// Labels are padded to 20 characters and set bold in Courier New so the values start
 			// in one fixed-width column.
-			richTextBox1.AppendText(n(s_KundeTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_KundeTex) + "\n");
 			int end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
 			start = richTextBox1.Text.Length;
-			richTextBox1.AppendText(n(s_NameTex));
+			richTextBox1.AppendText(padLabel(s_NameTex));
 			end = richTextBox1.Text.Length;
 
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserName + "\n");
+			richTextBox1.AppendText(valueIndent + pri.UserName + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_AddrTex));
+			richTextBox1.AppendText(padLabel(s_AddrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserAdr + "\n");
+			richTextBox1.AppendText(valueIndent + pri.UserAdr + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_LocTex));
+			richTextBox1.AppendText(padLabel(s_LocTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserLoc + "\n");
+			richTextBox1.AppendText(valueIndent + pri.UserLoc + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_TelTex));
+			richTextBox1.AppendText(padLabel(s_TelTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserTel + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.UserTel + "\n\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_KNrTex));
+			richTextBox1.AppendText(padLabel(s_KNrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.UserAuftNr + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.UserAuftNr + "\n\n");
 
 			start = richTextBox1.Text.Length;
-			richTextBox1.AppendText(n(s_ErrichterTex) + "\n");
-			end = richTextBox1.Text.Length;
-			richTextBox1.Select(start, end - start);
-			richTextBox1.SelectionFont = nf;
-			start = richTextBox1.Text.Length;
-
-			richTextBox1.AppendText(n(s_NameTex));
-			end = richTextBox1.Text.Length;
-			richTextBox1.Select(start, end - start);
-			richTextBox1.SelectionFont = nf;
-
-			richTextBox1.AppendText(nkoffs + pri.ProvName + "\n");
-			start = richTextBox1.Text.Length;
-
-			richTextBox1.AppendText(n(s_compTex));
-			end = richTextBox1.Text.Length;
-			richTextBox1.Select(start, end - start);
-			richTextBox1.SelectionFont = nf;
-
-			richTextBox1.AppendText(nkoffs + pri.Provcomp + "\n");
-			start = richTextBox1.Text.Length;
-
-			richTextBox1.AppendText(n(s_AddrTex));
-			end = richTextBox1.Text.Length;
-			richTextBox1.Select(start, end - start);
-			richTextBox1.SelectionFont = nf;
-
-			richTextBox1.AppendText(nkoffs + pri.ProvAdr + "\n");
-			start = richTextBox1.Text.Length;
-
-			richTextBox1.AppendText(n(s_LocTex));
-			end = richTextBox1.Text.Length;
-			richTextBox1.Select(start, end - start);
-			richTextBox1.SelectionFont = nf;
-
-			richTextBox1.AppendText(nkoffs + pri.ProvLoc + "\n");
-			start = richTextBox1.Text.Length;
-
-			richTextBox1.AppendText(n(s_TelTex));
-			end = richTextBox1.Text.Length;
-			richTextBox1.Select(start, end - start);
-			richTextBox1.SelectionFont = nf;
-
-			richTextBox1.AppendText(nkoffs + pri.ProvTel + "\n\n");
-			start = richTextBox1.Text.Length;
-
-			richTextBox1.AppendText(n(s_objTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_ErrichterTex) + "\n");
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_AddrTex));
+			richTextBox1.AppendText(padLabel(s_NameTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeAdr + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvName + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_LocTex));
+			richTextBox1.AppendText(padLabel(s_compTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeLoc + "\n");
+			richTextBox1.AppendText(valueIndent + pri.Provcomp + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_ansprTex));
+			richTextBox1.AppendText(padLabel(s_AddrTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeKontakt + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvAdr + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_TelTex));
+			richTextBox1.AppendText(padLabel(s_LocTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ObjeTel + "\n\n");
+			richTextBox1.AppendText(valueIndent + pri.ProvLoc + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_letztServTex) + "\n");
+			richTextBox1.AppendText(padLabel(s_TelTex));
+			end = richTextBox1.Text.Length;
+			richTextBox1.Select(start, end - start);
+			richTextBox1.SelectionFont = nf;
+
+			richTextBox1.AppendText(valueIndent + pri.ProvTel + "\n\n");
+			start = richTextBox1.Text.Length;
+
+			richTextBox1.AppendText(padLabel(s_objTex) + "\n");
+			end = richTextBox1.Text.Length;
+			richTextBox1.Select(start, end - start);
+			richTextBox1.SelectionFont = nf;
+			start = richTextBox1.Text.Length;
+
+			richTextBox1.AppendText(padLabel(s_AddrTex));
+			end = richTextBox1.Text.Length;
+			richTextBox1.Select(start, end - start);
+			richTextBox1.SelectionFont = nf;
+
+			richTextBox1.AppendText(valueIndent + pri.ObjeAdr + "\n");
+			start = richTextBox1.Text.Length;
+
+			richTextBox1.AppendText(padLabel(s_LocTex));
+			end = richTextBox1.Text.Length;
+			richTextBox1.Select(start, end - start);
+			richTextBox1.SelectionFont = nf;
+
+			richTextBox1.AppendText(valueIndent + pri.ObjeLoc + "\n");
+			start = richTextBox1.Text.Length;
+
+			richTextBox1.AppendText(padLabel(s_ansprTex));
+			end = richTextBox1.Text.Length;
+			richTextBox1.Select(start, end - start);
+			richTextBox1.SelectionFont = nf;
+
+			richTextBox1.AppendText(valueIndent + pri.ObjeKontakt + "\n");
+			start = richTextBox1.Text.Length;
+
+			richTextBox1.AppendText(padLabel(s_TelTex));
+			end = richTextBox1.Text.Length;
+			richTextBox1.Select(start, end - start);
+			richTextBox1.SelectionFont = nf;
+
+			richTextBox1.AppendText(valueIndent + pri.ObjeTel + "\n\n");
+			start = richTextBox1.Text.Length;
+
+			richTextBox1.AppendText(padLabel(s_letztServTex) + "\n");
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			start = richTextBox1.Text.Length;
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(n(s_DatumTex));
+			richTextBox1.AppendText(padLabel(s_DatumTex));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ServDat + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ServDat + "\n");
 			start = richTextBox1.Text.Length;
 
-			richTextBox1.AppendText(n(s_ErrichterTexP2));
+			richTextBox1.AppendText(padLabel(s_ErrichterTexP2));
 			end = richTextBox1.Text.Length;
 			richTextBox1.Select(start, end - start);
 			richTextBox1.SelectionFont = nf;
 
-			richTextBox1.AppendText(nkoffs + pri.ServProv + "\n");
+			richTextBox1.AppendText(valueIndent + pri.ServProv + "\n");
 
 			// These resets make each call restart the header at its first character on page 1,
 			// which the two-pass printing depends on.
-			checkPrint = 0;
+			nextHeaderChar = 0;
 			printhead = true;
 
 			fp = new FormPrinting(this);
@@ -2599,10 +2596,10 @@ namespace VelriNex.Gui
 		private Control GetnextControlToPrint()
 		{
 			// A reinjected control always comes before the list. There is only this one slot.
-			if (prein != null)
+			if (reinjectedControl != null)
 			{
-				Control c = prein;
-				prein = null;
+				Control c = reinjectedControl;
+				reinjectedControl = null;
 				return c;
 			}
 			if (controlList.Count > 0)
@@ -2616,7 +2613,7 @@ namespace VelriNex.Gui
 
 		private void reinjectControlToPrint(Control c)
 		{
-			prein = c;
+			reinjectedControl = c;
 		}
 
 		private void druckerEinstellungenToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2636,7 +2633,7 @@ namespace VelriNex.Gui
 			// 9.18 in.
 			bt.SetResolution((int)(Dpi * 50 * printqual), (int)(Dpi * 50 * printqual));
 
-			Graphics gfx = Graphics.FromImage((Image)bt);
+			Graphics gfx = Graphics.FromImage(bt);
 			gfx.Clear(Color.White);
 			// eb wraps the bitmap's Graphics, so everything below draws into the bitmap.
 			// HasMorePages is set on both eb and ea because callers read it from the args they
@@ -2646,7 +2643,6 @@ namespace VelriNex.Gui
 			PrintPageEventArgs ea = e;
 			e = eb; //Print Background
 
-			Font printFont = richTextBox1.Font;
 			SolidBrush myBrush = new SolidBrush(Color.Black);
 
 			if (printhead == true)
@@ -2654,11 +2650,11 @@ namespace VelriNex.Gui
 
 				// Print returns the index of the next character to print, so the header text runs
 				// over as many pages as it needs.
-				checkPrint = richTextBox1.Print(checkPrint, richTextBox1.TextLength, e);
+				nextHeaderChar = richTextBox1.Print(nextHeaderChar, richTextBox1.TextLength, e);
 				// Check for more pages
 
 
-				if (checkPrint < richTextBox1.TextLength)
+				if (nextHeaderChar < richTextBox1.TextLength)
 				{
 					e.HasMorePages = true;
 					ea.HasMorePages = true;
@@ -2696,7 +2692,7 @@ namespace VelriNex.Gui
 					gfx.Restore(gs);
 				}
 
-				if (prein == null && controlList.Count == 0)
+				if (reinjectedControl == null && controlList.Count == 0)
 				{
 					e.HasMorePages = false;
 					ea.HasMorePages = false;
@@ -2709,20 +2705,20 @@ namespace VelriNex.Gui
 
 
 			}
-			StringFormat af = new StringFormat();
-			af.Alignment = StringAlignment.Center;
-			af.LineAlignment = StringAlignment.Center;
+			StringFormat footerFormat = new StringFormat();
+			footerFormat.Alignment = StringAlignment.Center;
+			footerFormat.LineAlignment = StringAlignment.Center;
 			// totalPages counts sheets, while PageCount goes up once per GetOneBmp call, that is
 			// once per tile. The footer total is therefore totalPages * pagesonpages. For example,
 			// 3 sheets at 2 tiles each print "Seite 1 von 6" through "Seite 6 von 6".
 			if (this.PageCount <= (totalPages * pagesonpages))
 			{
-				string scap = "Seite " + PageCount + " von " + (totalPages * pagesonpages);
-				Font af1 = new Font("Verdana", 10);
+				string footerText = "Seite " + PageCount + " von " + (totalPages * pagesonpages);
+				Font footerFont = new Font("Verdana", 10);
 
-				SizeF siz = e.Graphics.MeasureString(scap, af1);
-				e.Graphics.DrawString(scap, af1, myBrush, (int)(e.PageBounds.Right - siz.Width), (float)((int)((e.PageBounds.Bottom - (siz.Height)))), af);
-				af1.Dispose();
+				SizeF siz = e.Graphics.MeasureString(footerText, footerFont);
+				e.Graphics.DrawString(footerText, footerFont, myBrush, (int)(e.PageBounds.Right - siz.Width), (int)(e.PageBounds.Bottom - siz.Height), footerFormat);
+				footerFont.Dispose();
 			}
 
 
@@ -2787,7 +2783,7 @@ namespace VelriNex.Gui
 			return new XRect(r.X, r.Y, r.Width, r.Height);
 		}
 
-		private void printDocument2_PrintPage(object sender, PrintPageEventArgs e, int pages)
+		private void pdfPrintPage(object sender, PrintPageEventArgs e, int pages)
 		{
 			// The PDF page is 650x918 points times printqual, not the 6.5 x 9.18 in used for
 			// paper.
@@ -2817,70 +2813,70 @@ namespace VelriNex.Gui
 					break;
 				case 2:
 					doc.Pages.Add(pg);
-					XGraphics xg1 = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
-					df = (int)((xg1.PageSize.Width / 100) * 5);
-					d = (int)((xg1.PageSize.Height / 100) * 4);
+					XGraphics xgHalves = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
+					df = (int)((xgHalves.PageSize.Width / 100) * 5);
+					d = (int)((xgHalves.PageSize.Height / 100) * 4);
 
 					// (918 - 72) / 2 = 423 points per half. Each tile is turned 90 degrees so a
 					// portrait tile fits a landscape half.
-					double fa1 = ((xg1.PageSize.Height - d - d) / 2);
+					double halfHeight = ((xgHalves.PageSize.Height - d - d) / 2);
 
-					Bitmap tl0 = GetOneBmp(sender, e);
+					Bitmap topTile = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					Image img00 = RotateImage(tl0, 90);
-					xg1.DrawImage(pdfImage(img00), pdfRect(new Rectangle(df, d, (int)(xg1.PageSize.Width) - df - d, (int)fa1)), pdfRect(new Rectangle(0, 0, img00.Width, img00.Height)), 0);
-					tl0.Dispose();
-					img00.Dispose();
+					Image topImage = RotateImage(topTile, 90);
+					xgHalves.DrawImage(pdfImage(topImage), pdfRect(new Rectangle(df, d, (int)(xgHalves.PageSize.Width) - df - d, (int)halfHeight)), pdfRect(new Rectangle(0, 0, topImage.Width, topImage.Height)), 0);
+					topTile.Dispose();
+					topImage.Dispose();
 					GC.Collect();
 
 
-					Bitmap tl1 = GetOneBmp(sender, e);
-					Image img01 = RotateImage(tl1, 90);
+					Bitmap bottomTile = GetOneBmp(sender, e);
+					Image bottomImage = RotateImage(bottomTile, 90);
 					UpdatePDFStatus();
-					xg1.DrawImage(pdfImage(img01), pdfRect(new Rectangle(df, d + (int)(fa1), (int)(xg1.PageSize.Width) - df - d, (int)(fa1))), pdfRect(new Rectangle(0, 0, img01.Width, img01.Height)), 0);
+					xgHalves.DrawImage(pdfImage(bottomImage), pdfRect(new Rectangle(df, d + (int)(halfHeight), (int)(xgHalves.PageSize.Width) - df - d, (int)(halfHeight))), pdfRect(new Rectangle(0, 0, bottomImage.Width, bottomImage.Height)), 0);
 
-					xg1.Dispose();
-					tl1.Dispose();
-					img01.Dispose();
+					xgHalves.Dispose();
+					bottomTile.Dispose();
+					bottomImage.Dispose();
 					GC.Collect();
 					break;
 				case 4:
 					doc.Pages.Add(pg);
-					XGraphics xg11 = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
+					XGraphics xgQuarters = XGraphics.FromPdfPage(doc.Pages[doc.PageCount - 1]);
 					// 2x2 grid at printqual 1: right margin hm = 26, left margin mm = 32, top and
 					// bottom gm = 36. Each tile is fm = (650 - 32 - 26) / 2 = 296 wide and lm =
 					// 423 high. Tiles fill left to right, then top to bottom.
-					int hm = (int)((xg11.PageSize.Width / 100) * 4);
-					int mm = (int)((xg11.PageSize.Width / 100) * 5);
-					int gm = (int)((xg11.PageSize.Height / 100) * 4);
-					int fm = (int)((xg11.PageSize.Width - mm - hm) / 2);
+					int hm = (int)((xgQuarters.PageSize.Width / 100) * 4);
+					int mm = (int)((xgQuarters.PageSize.Width / 100) * 5);
+					int gm = (int)((xgQuarters.PageSize.Height / 100) * 4);
+					int fm = (int)((xgQuarters.PageSize.Width - mm - hm) / 2);
 
-					int lm = (int)((xg11.PageSize.Height - gm - gm) / 2);
-					Bitmap tl2 = GetOneBmp(sender, e);
+					int lm = (int)((xgQuarters.PageSize.Height - gm - gm) / 2);
+					Bitmap topLeft = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl2), pdfRect(new Rectangle(mm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, tl2.Width, tl2.Height)), 0);
-					tl2.Dispose();
+					xgQuarters.DrawImage(pdfImage(topLeft), pdfRect(new Rectangle(mm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, topLeft.Width, topLeft.Height)), 0);
+					topLeft.Dispose();
 					GC.Collect();
 
 
-					Bitmap tl21 = GetOneBmp(sender, e);
+					Bitmap topRight = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl21), pdfRect(new Rectangle(mm + fm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, tl21.Width, tl21.Height)), 0);
-					tl21.Dispose();
+					xgQuarters.DrawImage(pdfImage(topRight), pdfRect(new Rectangle(mm + fm, gm, fm, lm)), pdfRect(new Rectangle(0, 0, topRight.Width, topRight.Height)), 0);
+					topRight.Dispose();
 					GC.Collect();
 
-					Bitmap tl22 = GetOneBmp(sender, e);
+					Bitmap bottomLeft = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl22), pdfRect(new Rectangle(mm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, tl22.Width, tl22.Height)), 0);
-					tl22.Dispose();
+					xgQuarters.DrawImage(pdfImage(bottomLeft), pdfRect(new Rectangle(mm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, bottomLeft.Width, bottomLeft.Height)), 0);
+					bottomLeft.Dispose();
 					GC.Collect();
 
-					Bitmap tl23 = GetOneBmp(sender, e);
+					Bitmap bottomRight = GetOneBmp(sender, e);
 					UpdatePDFStatus();
-					xg11.DrawImage(pdfImage(tl23), pdfRect(new Rectangle(mm + fm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, tl23.Width, tl23.Height)), 0);
-					tl23.Dispose();
+					xgQuarters.DrawImage(pdfImage(bottomRight), pdfRect(new Rectangle(mm + fm, gm + lm, fm, lm)), pdfRect(new Rectangle(0, 0, bottomRight.Width, bottomRight.Height)), 0);
+					bottomRight.Dispose();
 					GC.Collect();
-					xg11.Dispose();
+					xgQuarters.Dispose();
 					break;
 				// Any other page count adds no PDF page and leaves HasMorePages false, so the
 				// export loop ends after one pass.
@@ -2911,23 +2907,23 @@ namespace VelriNex.Gui
 
 					// (918 - 72) / 2 = 423. Each tile is rotated 90 degrees to fit a landscape
 					// half.
-					double fa = ((e.PageBounds.Height - d - d) / 2);
+					double halfHeight = ((e.PageBounds.Height - d - d) / 2);
 
 
-					Bitmap sff = GetOneBmp(sender, e);
+					Bitmap topTile = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					Image img0 = RotateImage(sff, 90);
-					e.Graphics.DrawImage(img0, new Rectangle(df, d, e.PageBounds.Width - df - d, (int)fa), 0, 0, img0.Width, img0.Height, GraphicsUnit.Pixel);
-					sff.Dispose();
-					img0.Dispose();
+					Image topImage = RotateImage(topTile, 90);
+					e.Graphics.DrawImage(topImage, new Rectangle(df, d, e.PageBounds.Width - df - d, (int)halfHeight), 0, 0, topImage.Width, topImage.Height, GraphicsUnit.Pixel);
+					topTile.Dispose();
+					topImage.Dispose();
 					GC.Collect();
 
-					Bitmap sff1 = GetOneBmp(sender, e);
+					Bitmap bottomTile = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					Image img1 = RotateImage(sff1, 90);
-					e.Graphics.DrawImage(img1, new Rectangle(df, d + (int)fa, e.PageBounds.Width - df - d, (int)fa), 0, 0, img1.Width, img1.Height, GraphicsUnit.Pixel);
-					sff1.Dispose();
-					img1.Dispose();
+					Image bottomImage = RotateImage(bottomTile, 90);
+					e.Graphics.DrawImage(bottomImage, new Rectangle(df, d + (int)halfHeight, e.PageBounds.Width - df - d, (int)halfHeight), 0, 0, bottomImage.Width, bottomImage.Height, GraphicsUnit.Pixel);
+					bottomTile.Dispose();
+					bottomImage.Dispose();
 					GC.Collect();
 					break;
 				case 4:
@@ -2936,31 +2932,31 @@ namespace VelriNex.Gui
 					int hm = (int)((e.PageBounds.Width / 100.0) * 4);
 					int mm = (int)((e.PageBounds.Width / 100.0) * 5);
 					int gm = (int)((e.PageBounds.Height / 100.0) * 4);
-					int fm = (int)((e.PageBounds.Width - mm - hm) / 2);
+					int fm = (e.PageBounds.Width - mm - hm) / 2;
 
-					int lm = (int)((e.PageBounds.Height - gm - gm) / 2);
-					Bitmap tl2 = GetOneBmp(sender, e);
+					int lm = (e.PageBounds.Height - gm - gm) / 2;
+					Bitmap topLeft = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl2, new Rectangle(mm, gm, fm, lm), 0, 0, tl2.Width, tl2.Height, GraphicsUnit.Pixel);
-					tl2.Dispose();
+					e.Graphics.DrawImage(topLeft, new Rectangle(mm, gm, fm, lm), 0, 0, topLeft.Width, topLeft.Height, GraphicsUnit.Pixel);
+					topLeft.Dispose();
 					GC.Collect();
 
-					Bitmap tl21 = GetOneBmp(sender, e);
+					Bitmap topRight = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl21, new Rectangle(mm + fm, gm, fm, lm), new Rectangle(0, 0, tl21.Width, tl21.Height), GraphicsUnit.Pixel);
-					tl21.Dispose();
+					e.Graphics.DrawImage(topRight, new Rectangle(mm + fm, gm, fm, lm), new Rectangle(0, 0, topRight.Width, topRight.Height), GraphicsUnit.Pixel);
+					topRight.Dispose();
 					GC.Collect();
 
-					Bitmap tl22 = GetOneBmp(sender, e);
+					Bitmap bottomLeft = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl22, new Rectangle(mm, gm + lm, fm, lm), new Rectangle(0, 0, tl22.Width, tl22.Height), GraphicsUnit.Pixel);
-					tl22.Dispose();
+					e.Graphics.DrawImage(bottomLeft, new Rectangle(mm, gm + lm, fm, lm), new Rectangle(0, 0, bottomLeft.Width, bottomLeft.Height), GraphicsUnit.Pixel);
+					bottomLeft.Dispose();
 					GC.Collect();
 
-					Bitmap tl23 = GetOneBmp(sender, e);
+					Bitmap bottomRight = GetOneBmp(sender, e);
 					UpdatePrintStatus();
-					e.Graphics.DrawImage(tl23, new Rectangle(mm + fm, gm + lm, fm, lm), new Rectangle(0, 0, tl23.Width, tl23.Height), GraphicsUnit.Pixel);
-					tl23.Dispose();
+					e.Graphics.DrawImage(bottomRight, new Rectangle(mm + fm, gm + lm, fm, lm), new Rectangle(0, 0, bottomRight.Width, bottomRight.Height), GraphicsUnit.Pixel);
+					bottomRight.Dispose();
 					GC.Collect();
 					break;
 				// Other pagesonpages values draw nothing and leave HasMorePages false, which ends
@@ -2982,13 +2978,13 @@ namespace VelriNex.Gui
 			if (image == null)
 				throw new ArgumentNullException("image");
 
-			const double pi2 = Math.PI / 2.0;
+			const double halfPi = Math.PI / 2.0;
 
-			double oldWidth = (double)image.Width;
-			double oldHeight = (double)image.Height;
+			double oldWidth = image.Width;
+			double oldHeight = image.Height;
 
 			// Convert degrees to radians
-			double theta = ((double)angle) * Math.PI / 180.0;
+			double theta = angle * Math.PI / 180.0;
 			double locked_theta = theta;
 
 			// Ensure theta is not negative
@@ -3019,8 +3015,8 @@ namespace VelriNex.Gui
 			double topAdjacent, topOpposite;
 			double bottomAdjacent, bottomOpposite;
 
-			if (locked_theta >= 0.0 && locked_theta < pi2
-				|| locked_theta >= Math.PI && locked_theta < (Math.PI + pi2))
+			if (locked_theta >= 0.0 && locked_theta < halfPi
+				|| locked_theta >= Math.PI && locked_theta < (Math.PI + halfPi))
 			{
 				topAdjacent = Math.Abs(Math.Cos(locked_theta)) * oldWidth;
 				topOpposite = Math.Abs(Math.Sin(locked_theta)) * oldWidth;
@@ -3047,15 +3043,15 @@ namespace VelriNex.Gui
 
 				Point[] corners;
 
-				if (locked_theta >= 0.0 && locked_theta < pi2)
+				if (locked_theta >= 0.0 && locked_theta < halfPi)
 					corners = new Point[]{new Point((int)bottomOpposite, 0),
 						new Point(nWidth, (int)topOpposite), 
 						new Point(0, (int)bottomAdjacent)};
-				else if (locked_theta >= pi2 && locked_theta < Math.PI)
+				else if (locked_theta >= halfPi && locked_theta < Math.PI)
 					corners = new Point[]{new Point(nWidth, (int)topOpposite), 
 						new Point((int)topAdjacent, nHeight), 
 						new Point((int)bottomOpposite, 0)};
-				else if (locked_theta >= Math.PI && locked_theta < Math.PI + pi2)
+				else if (locked_theta >= Math.PI && locked_theta < Math.PI + halfPi)
 					corners = new Point[]{new Point((int)topAdjacent, nHeight), 
 						new Point(0, (int)bottomAdjacent), 
 						new Point(nWidth, (int)topOpposite)};
@@ -3110,8 +3106,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[2];
 			mem.Read(tb, 0, tb.Length);
-			long listcount = BitConverter.ToUInt16(tb, 0);
-			akt_konf_pos += 4 + listcount;
+			long length = BitConverter.ToUInt16(tb, 0);
+			akt_konf_pos += 4 + length;
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 
@@ -3126,8 +3122,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[4];
 			mem.Read(tb, 0, 4);
-			long listcount = BitConverter.ToUInt32(tb, 0);
-			akt_konf_pos += (8 + listcount);
+			long length = BitConverter.ToUInt32(tb, 0);
+			akt_konf_pos += (8 + length);
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 
@@ -3141,8 +3137,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[2];
 			mem.Read(tb, 0, tb.Length);
-			long listcount = BitConverter.ToUInt16(tb, 0);
-			akt_konf_pos += 4 + listcount;
+			long length = BitConverter.ToUInt16(tb, 0);
+			akt_konf_pos += 4 + length;
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 		
@@ -3157,8 +3153,8 @@ namespace VelriNex.Gui
 			mem.Seek(akt_konf_pos, SeekOrigin.Begin);
 			byte[] tb = new byte[2];
 			mem.Read(tb, 0, tb.Length);
-			long listcount = BitConverter.ToUInt16(tb, 0);
-			akt_konf_pos += 4 + listcount;
+			long length = BitConverter.ToUInt16(tb, 0);
+			akt_konf_pos += 4 + length;
 			mem.Seek(basepos, SeekOrigin.Begin);
 		}
 
