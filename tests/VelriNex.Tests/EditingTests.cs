@@ -51,7 +51,7 @@ namespace VelriNex.Tests
             string dir = Path.GetDirectoryName(Unit.Plug());
             var mg = Unit.Start();
             TN_Zentrale z = mg.getKompaktZentrale();
-            Control system = z.GetSensorModulSystemEigenschaften();
+            Control system = z.GetControlModulSystemEigenschaften();
             Unit.Find<RadioButton>(system, "rb_CanModul").Checked = true;
             Unit.Find<NumericUpDown>(system, "nu_Schwellwert").Value = 12.5m;
             Unit.Find<NumericUpDown>(system, "nu_windEinVerz").Value = 42;
@@ -134,7 +134,7 @@ namespace VelriNex.Tests
             if (c is MainGui)
             {
                 TN_Zentrale z = ((MainGui)c).getKompaktZentrale();
-                return Values(z.GetSensorModulSystemEigenschaften()) + string.Concat(
+                return Values(z.GetControlModulSystemEigenschaften()) + string.Concat(
                     Enumerable.Range(1, 6).Select(line => Values(z.GetMotorlinieEigenschaften(line))));
             }
             return string.Concat(Dialogs.All(c).Select(x =>

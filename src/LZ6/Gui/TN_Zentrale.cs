@@ -101,7 +101,7 @@ namespace LZ6.Gui{
             }
         }
     }
-    public ControlModulSystemEigenschaften GetSensorModulSystemEigenschaften() {
+    public ControlModulSystemEigenschaften GetControlModulSystemEigenschaften() {
         TN_SystemEigenschaften tnm = (TN_SystemEigenschaften)Nodes[0].Nodes[0];
         return (ControlModulSystemEigenschaften)tnm.GetSystemEigenschaften();
     }
@@ -131,11 +131,11 @@ namespace LZ6.Gui{
     }
     public void saveBetriebsParameterFromGui2Konfig(){
         // The system properties and all six lines write into the same thisKonf.
-        GetSensorModulSystemEigenschaften().SaveBetriebsparameter(thisKonf);
+        GetControlModulSystemEigenschaften().SaveBetriebsparameter(thisKonf);
         saveMotorlinienBetriebsparameter(thisKonf);
     }
     public void loadBetriebsParameter2Gui(){
-        GetSensorModulSystemEigenschaften().LoadBetriebsparameter(thisKonf);
+        GetControlModulSystemEigenschaften().LoadBetriebsparameter(thisKonf);
         loadMotorlinienBetriebsparameter(thisKonf);
     }
     private void loadMotorlinienBetriebsparameter(EepromData cfg){

@@ -2392,7 +2392,7 @@ namespace VelriNex.Gui
 			TN_Zentrale zentrale = getKompaktZentrale();
 			if (stati)
 				controlList.Add(zentrale.GetControlModulStatus());
-			controlList.Add(zentrale.GetSensorModulSystemEigenschaften());
+			controlList.Add(zentrale.GetControlModulSystemEigenschaften());
 			for (int linie = 1; linie <= 6; linie++)
 			{
 				controlList.Add(zentrale.GetMotorlinieEigenschaften(linie));
